@@ -5,32 +5,6 @@ using System.Windows.Forms;
 
 namespace MCAIOx
 {
-public class AnalysisResult
-{
-    public AnalysisResult()
-    {
-        szNuclideName = String.Empty;
-        szNuclideType = String.Empty;
-        dNuclideActivity = 0;
-        dNuclideUncertainty = 0;
-        dNuclideIDConfidence = 0;
-        szNuclideIDDescription = string.Empty;
-    }
-
-    public string szNuclideName;
-    public string szNuclideType;
-    public Double dNuclideActivity;
-    public Double dNuclideUncertainty;
-    public Double dNuclideIDConfidence;
-    public string szNuclideIDDescription;
-}
-
-public class Location
-{
-    public double Latitude;
-    public double Longitude;
-    public double Elevation;
-}
 
 class INFORM_HEADER
 {

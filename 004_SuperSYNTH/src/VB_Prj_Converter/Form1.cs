@@ -522,8 +522,7 @@ namespace VB_Prj_Converter
         private static string m_SourceLibraryFileName;
         private static string m_SourceFileName = "";
         /// <summary>
-        /// This list is static and only appended to. Nothing in this form clears it, so opening
-        /// another file adds to the entries already held.
+        /// This list is static; Read_Old_VB_Prj clears it before each file.
         /// </summary>
         internal static List<string> sourceTerms = new List<string>();
 
@@ -536,7 +535,7 @@ namespace VB_Prj_Converter
         private static int m_numberOfAbsorbers;
         /// <summary>
         /// This list is static and appended to by both the source geometry and the absorber
-        /// sections. Nothing in this form clears it between files.
+        /// sections. Read_Old_VB_Prj clears it before each file.
         /// </summary>
         internal static List<SuperSYNTH.CAbsorber> aoAbsorber = new List<SuperSYNTH.CAbsorber>();
         private static string m_GeCoax_Description;
@@ -750,6 +749,8 @@ namespace VB_Prj_Converter
             // Values parsed before the failure stay in the static properties.
             try
             {
+                sourceTerms.Clear();
+                aoAbsorber.Clear();
                 using (StreamReader sr = new StreamReader(fileName))
                 {
                     // Only header lines are handled here. Each section parser pulls its own body
@@ -949,19 +950,16 @@ namespace VB_Prj_Converter
 
 
             dummy = ParseString(sr);
-            // These two values are read for every geometry code, so they replace the name and
-            // density set in case 0 above.
-            absorber.Set_MaterialName(ParseString(sr));
-            absorber.Set_Density(ParseFloat(sr));
+            // The name, density and element lines all describe the source material.
+            Geom_SourceMaterial = new SuperSYNTH.CMaterial();
+            Geom_SourceMaterial.Set_Name(ParseString(sr));
+            Geom_SourceMaterial.Set_Density(ParseFloat(sr));
 
             nComponents = ParseInt(sr);
 
-            // The element lines go to Geom_SourceMaterial, not to the absorber. With a count of 0
-            // or less no lines are read and Geom_SourceMaterial keeps its earlier value, which
-            // starts as null.
+            // A count of 0 or less reads no element lines.
             if (nComponents > 0)
             {
-                Geom_SourceMaterial = new SuperSYNTH.CMaterial();
                 for (int k = 0; k < nComponents; k++)
                 {
                     Geom_SourceMaterial.AddElement(ParseVB_ElementString(sr));
@@ -1025,9 +1023,7 @@ namespace VB_Prj_Converter
             CountParam_Gain = ParseFloat(sr);
             CountParam_Quad = ParseFloat(sr);
             CountParam_Channels = ParseInt(sr);
-            // The count time line is read as an integer. A value with a decimal part throws, even
-            // though the property holds a float.
-            CountParam_Count_Time = ParseInt(sr);
+            CountParam_Count_Time = ParseFloat(sr);
         }
         private void ParseEnvironment(StreamReader sr)
         {

@@ -18,7 +18,7 @@ namespace MCAIOx
         /// <param name="fileName">name of file to be read</param>
         /// <param name="ext">extension of file to be read </param>
         /// <returns>true = successful read; false= unsuccessful</returns>
-        internal static bool Read(string fileName, string ext, Spectrum_IO.spectrumType spectrumType, out string message)
+        internal static bool Read(string fileName, string ext, Spectrum_IO.SpectrumType spectrumType, out string message)
         {
             message = string.Empty;
             try
@@ -27,7 +27,7 @@ namespace MCAIOx
                 // background or reference fill their existing slot.
                 int arrayIndex = 0;
                 // START OF FILE
-                if (spectrumType == Spectrum_IO.spectrumType.spectrum)
+                if (spectrumType == Spectrum_IO.SpectrumType.spectrum)
                 {
                     Spectrum_IO.nPrimarySpectra = 1;      // some formats have more than one spectrum in a file. Always use 1st one
                     Spectrum_IO.st_DataArray = new ST_DATA[Spectrum_IO.nPrimarySpectra + 2];
@@ -37,11 +37,11 @@ namespace MCAIOx
                     }
                 
                 }
-                else if (spectrumType == Spectrum_IO.spectrumType.background)
+                else if (spectrumType == Spectrum_IO.SpectrumType.background)
                 {
                     arrayIndex = Spectrum_IO.BackgroundSpectrumIndex;
                 }
-                else if (spectrumType == Spectrum_IO.spectrumType.reference)
+                else if (spectrumType == Spectrum_IO.SpectrumType.reference)
                 {
                     arrayIndex = Spectrum_IO.ReferenceSpectrumIndex;
                 }
@@ -138,7 +138,7 @@ namespace MCAIOx
                     for (int i = 11; i <= 22; i++)
                     {
                         s = SR.ReadLine();
-                        if (spectrumType == Spectrum_IO.spectrumType.spectrum)
+                        if (spectrumType == Spectrum_IO.SpectrumType.spectrum)
                         {
                             Spectrum_IO.st_DataArray[arrayIndex].fEnergy[k] = Convert.ToSingle(s.Substring(4, 16));
                             Spectrum_IO.st_DataArray[arrayIndex].fCentroid[k] = Convert.ToSingle(s.Substring(20, 16));
@@ -156,7 +156,7 @@ namespace MCAIOx
                     for (int i = 23; i <= 34; i++)
                     {
                         s = SR.ReadLine();
-                        if (spectrumType == Spectrum_IO.spectrumType.spectrum)
+                        if (spectrumType == Spectrum_IO.SpectrumType.spectrum)
                         {
                             Spectrum_IO.st_DataArray[arrayIndex].fEnergy[k] = Convert.ToSingle(s.Substring(4, 16));
                             Spectrum_IO.st_DataArray[arrayIndex].fFWHM[k] = Convert.ToSingle(s.Substring(20, 16));
@@ -174,7 +174,7 @@ namespace MCAIOx
                     for (int i = 9; i <= 20; i++)
                     {
                         s = SR.ReadLine();
-                        if (spectrumType == Spectrum_IO.spectrumType.spectrum)
+                        if (spectrumType == Spectrum_IO.SpectrumType.spectrum)
                         {
                             Spectrum_IO.st_DataArray[arrayIndex].fEffEnergy[i3] = Convert.ToSingle(s.Substring(4, 16));
                             Spectrum_IO.st_DataArray[arrayIndex].fEfficiency[i3] = Convert.ToSingle(s.Substring(20, 16));
@@ -382,7 +382,7 @@ namespace MCAIOx
                             
                             st_Data.fEnergy[i] = st_Data.fEffEnergy[i];
                             st_Data.fCentroid[i] = (float)(Utils.EnergyToChannel(st_Data, st_Data.fEnergy[i]));
-			                st_Data.fFWHM[i] = (float)Utils.FwHm(st_Data, st_Data.fEnergy[i]) / st_Data.fEGain;        // FWHM in channels
+			                st_Data.fFWHM[i] = (float)Utils.FWHMe(st_Data, st_Data.fEnergy[i]) / st_Data.fEGain;        // FWHM in channels
                         }
                     }
                     j = 0;

@@ -20,7 +20,7 @@ namespace MCAIOx
         // all the SPC file data is maintained in an array of RECSIZE byte buffers
         private const int RECSIZE = 128;
 
-        internal static bool Read(string fileName, Spectrum_IO.spectrumType spectrumType, out string message)
+        internal static bool Read(string fileName, Spectrum_IO.SpectrumType spectrumType, out string message)
         {
             message = String.Empty;
                       
@@ -52,7 +52,7 @@ namespace MCAIOx
             }
 
             int dataArrayIndex = 0;
-            if (spectrumType == Spectrum_IO.spectrumType.spectrum)
+            if (spectrumType == Spectrum_IO.SpectrumType.spectrum)
             {
                 // allocate one data arary since there is the ability to read
                 // primary spectra (volumes, projections and 2d)
@@ -67,7 +67,7 @@ namespace MCAIOx
                 for (int i = 0; i < Spectrum_IO.nPrimarySpectra + 2; i++)
                     Spectrum_IO.st_DataArray[i] = new ST_DATA();
             }
-            else if (spectrumType == Spectrum_IO.spectrumType.background)
+            else if (spectrumType == Spectrum_IO.SpectrumType.background)
             {
                 // for NAA type files spectra are stored as record types.
                 // for the middle ware, the BACKGROUND spectrum is a record
@@ -76,7 +76,7 @@ namespace MCAIOx
                 // primary spectrum record (position zero in the data array)
                 dataArrayIndex = Spectrum_IO.BackgroundSpectrumIndex;
             }
-            else if (spectrumType == Spectrum_IO.spectrumType.reference)
+            else if (spectrumType == Spectrum_IO.SpectrumType.reference)
             {
                 // for the middleware, the REFERENCE spectrum is a record
                 // type, while the primary spectrum is a MONO.
@@ -105,13 +105,13 @@ namespace MCAIOx
                 numbuf[1] = Convert.ToByte(hi);
                 string szChar = Utils.ByteArrayToString(numbuf, 2);
                 // number is an ascii 01-99 or 00
-                if (spectrumType == Spectrum_IO.spectrumType.spectrum)
+                if (spectrumType == Spectrum_IO.SpectrumType.spectrum)
                     Spectrum_IO.st_DataArray[dataArrayIndex].lMCANum = Convert.ToInt32(szChar);  // 2 byte MCA number with ascii {byte1}{byte2} 01-99 range
             }
             else
             {
                 // hardware - number is stored binary; legal range of 0-255
-                if (spectrumType == Spectrum_IO.spectrumType.spectrum)
+                if (spectrumType == Spectrum_IO.SpectrumType.spectrum)
                     Spectrum_IO.st_DataArray[dataArrayIndex].lMCANum = head_s.mcanum; // HW: 1 byte MCA number @{byte2}  0-based range
             }
 
@@ -122,12 +122,12 @@ namespace MCAIOx
             // decoded number. As with the MCA number, it is stored only for the primary spectrum.
             if ((low >= 0x30 && low <= 0x39) && (hi >= 0x30 && hi <= 0x39))
             {
-                if (spectrumType == Spectrum_IO.spectrumType.spectrum)
+                if (spectrumType == Spectrum_IO.SpectrumType.spectrum)
                     Spectrum_IO.st_DataArray[dataArrayIndex].lSegNum = Convert.ToInt32(low & hi); // 1-based range 0-15
             }
             else
             {
-                if (spectrumType == Spectrum_IO.spectrumType.spectrum)
+                if (spectrumType == Spectrum_IO.SpectrumType.spectrum)
                     Spectrum_IO.st_DataArray[dataArrayIndex].lSegNum = head_s.segnum; // 2 byte (always set to 0)
             }
 
@@ -470,7 +470,7 @@ namespace MCAIOx
             
             // The record at expHdr_ptr is only seeked to and never read.
             dataPointer = head_s.expHdr_ptr - 1;
-            if (bIsValid(dataPointer, head_s) && spectrumType == Spectrum_IO.spectrumType.spectrum)
+            if (bIsValid(dataPointer, head_s) && spectrumType == Spectrum_IO.SpectrumType.spectrum)
             {
                 binaryReader.BaseStream.Seek(
                     dataPointer * RECSIZE, System.IO.SeekOrigin.Begin);

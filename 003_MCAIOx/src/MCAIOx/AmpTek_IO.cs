@@ -125,9 +125,7 @@ namespace MCAIOx
                             // read data till <<END>>
                             int channels = 0;
                             string s = sr.ReadLine();
-                            // Counts are read until a line equal to "<<END>>". The writer appends
-                            // the real time to that marker, so a file written here ends with a
-                            // null line and makes the reader throw.
+                            // Counts are read until a line equal to "<<END>>".
                             while (s != "<<END>>")
                             { Spectrum_IO.st_DataArray[acqSpec].specData[channels++] = Convert.ToSingle(s); s = sr.ReadLine(); }
                             Spectrum_IO.st_DataArray[acqSpec].nChannels = channels;
@@ -186,7 +184,7 @@ namespace MCAIOx
                     sw.WriteLine("REAL_TIME - " + st_Data.fRealTime.ToString("0.0"));
                     sw.WriteLine("START_TIME - " + Spectrum_IO.DateToString(st_Data.stAcqStartTime));
                     sw.WriteLine("SERIAL_NUMBER - 1234");
-                    sw.WriteLine("<< CALIBRATION >>");
+                    sw.WriteLine("<<CALIBRATION>>");
                     sw.WriteLine("LABEL - Channel");
                         StandardEnergies  Stds = new StandardEnergies();
                         // beware one chan might have different energies for calib
@@ -205,7 +203,7 @@ namespace MCAIOx
                     sw.WriteLine("<<DATA>>");
                     for (int i = 0; i < st_Data.nChannels; i++)
                     { sw.WriteLine(st_Data.specData[i].ToString()); }
-                    sw.WriteLine("<<END>>" + st_Data.fRealTime.ToString());
+                    sw.WriteLine("<<END>>");
                 }
             }
             catch (Exception ex)

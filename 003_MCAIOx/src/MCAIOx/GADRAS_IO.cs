@@ -201,8 +201,8 @@ namespace MCAIOx
                         sw.WriteLine(tempST_Data.szDetectorDesc);
                         // The blank line stands in for the second comment line that ReadASC skips.
                         sw.WriteLine(" ");
-                        // An empty sample type throws here and the write fails.
-                        sw.WriteLine(tempST_Data.szSampleType.Substring(0, 1));
+                        // An empty sample type is written as a blank.
+                        sw.WriteLine(tempST_Data.szSampleType.PadRight(1).Substring(0, 1));
                         string szDT = tempST_Data.stAcqStartTime.Day.ToString("00") + "-"
                                       + SzMonth[tempST_Data.stAcqStartTime.Month] + "-"
                                       + tempST_Data.stAcqStartTime.Year.ToString("0000") + " "
@@ -413,8 +413,8 @@ namespace MCAIOx
                         string timeString = tempST_Data.stAcqStartTime.Day.ToString("00") + "-" + SzMonth[tempST_Data.stAcqStartTime.Month] + "-" +
                                             tempST_Data.stAcqStartTime.Year.ToString() + " " + tempST_Data.stAcqStartTime.ToLongTimeString() + "   ";
                         StringToByteArray(timeString, ref _PCFheader.collectionTime);
-                        // An empty sample type throws here and the write fails.
-                        char tempChar = Convert.ToChar(tempST_Data.szSampleType.Substring(0, 1));
+                        // An empty sample type is written as a blank.
+                        char tempChar = Convert.ToChar(tempST_Data.szSampleType.PadRight(1).Substring(0, 1));
                         _PCFheader.characterTag = Convert.ToByte(tempChar);
                         PCFheader.WriteHeader(pcfFile, _PCFheader);
 

@@ -49,7 +49,7 @@ namespace MCAIOx
                                 stopFound = true;
                                 break;
                             }
-                            else if (parsedString[0] == "BEGIN IMS2.0") // === Starting record
+                            else if (parsedString[0] == "BEGIN") // === Starting record: BEGIN IMS2.0
                             {
                                 s = sr.ReadLine();
                                 parsedString = s.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
@@ -234,7 +234,7 @@ namespace MCAIOx
                             {   // === Efficiency records
                                 int jm = 0;
                                 Spectrum_IO.st_DataArray[n].nEffprs = 0;
-                                s = sr.ReadLine();
+                                s = sr.ReadLine().ToUpper();
                                 while (!s.StartsWith("#"))
                                 {
                                     parsedString = Spectrum_IO.ParseDelimitedString(s);
@@ -358,9 +358,9 @@ namespace MCAIOx
                     using (StreamWriter devFile = new StreamWriter(fileName))
                     {
                         devFile.WriteLine("BEGIN IMS2.0");
-                        devFile.WriteLine(st_Data.IMS2MessageType.Length > 0 ? st_Data.IMS2MessageType : "MSG_TYPE  DATA");
-                        devFile.WriteLine(st_Data.IMS2MessageID.Length > 0 ? st_Data.IMS2MessageID : "MSG_ID  ...  ...");
-                        devFile.WriteLine(st_Data.IMS2DataType.Length > 0 ? st_Data.IMS2DataType : "DATA_TYPE SAMPLEPHD");
+                        devFile.WriteLine(st_Data.IMS2MessageType.Length > 0 ? "MSG_TYPE " + st_Data.IMS2MessageType : "MSG_TYPE  DATA");
+                        devFile.WriteLine(st_Data.IMS2MessageID.Length > 0 ? "MSG_ID " + st_Data.IMS2MessageID : "MSG_ID  ...  ...");
+                        devFile.WriteLine(st_Data.IMS2DataType.Length > 0 ? "DATA_TYPE " + st_Data.IMS2DataType : "DATA_TYPE SAMPLEPHD");
 
                         string n0 = "3";	// Number of header lines following
                         devFile.WriteLine("#Header " + n0);

@@ -8,7 +8,6 @@ namespace MCAIOx
 	using System.Windows.Forms;
 
 	using Constants;
-	using NPlot;
 
 	/// <summary>
 	/// Mirrors one fixed 128-byte sample record: 2+2+6+2+42+2+2+70 bytes, in the field order read
@@ -345,6 +344,8 @@ enum IniItemTypeEnum
 
 namespace Constants
 {
+	using System;
+
 	public static class CONST
 	{
 		// Constants

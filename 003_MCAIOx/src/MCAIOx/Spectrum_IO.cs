@@ -11,6 +11,8 @@ namespace MCAIOx
     public const float logDisplayOffset = 0.100123f;      // Show zero's as non-zero values
 
     public enum SpectrumType { spectrum, background, reference };
+    public enum fwtype { fwhmvseqn, fwhmbychannel };          // lFWtype: 0 FWHM in energy, 1 FWHM in channels
+    public enum energyUnits { energyUnitsKeV, energyUnitsMeV };
 
     public static ST_DATA[] st_DataArray;
     private static string m_BackgroundPath;
@@ -271,6 +273,7 @@ namespace MCAIOx
       }
       else if (spectrumFileName.ToLower().EndsWith(".pcf"))
       {
+        // .pcf and .asc files hold several spectra: they take all primary spectra of st_DataArray
         if (!GADRAS_IO.WritePCF(spectrumFileName))
           return "Error writing GADRAS PCF output file";
       }
@@ -286,12 +289,12 @@ namespace MCAIOx
       }
       else if (spectrumFileName.ToLower().EndsWith(".iec"))
       {
-        if (!IEC_IEEE_IO.Write(spectrumFileName, ".iec", ref st_Data, false))
+        if (!IEC_IEEE_IO.Write(spectrumFileName, ".iec", ref st_Data))
           return "Error writing IEC ASCII output file";
       }
       else if (spectrumFileName.ToLower().EndsWith(".i3e") || spectrumFileName.ToLower().EndsWith(".iee"))
       {
-        if (!IEC_IEEE_IO.Write(spectrumFileName, ".i3e", ref st_Data, false))
+        if (!IEC_IEEE_IO.Write(spectrumFileName, ".i3e", ref st_Data))
           return "Error writing IEEE ASCII output file";
       }
       else if (spectrumFileName.ToLower().EndsWith(".n42"))
@@ -407,6 +410,14 @@ namespace MCAIOx
       }
     }
 
+    /// <summary>
+    /// Whitespace-delimited form, at least one element (null for an empty line).
+    /// </summary>
+    public static string[] ParseDelimitedString(string delString)
+    {
+      return ParseDelimitedString(delString, 1, false);
+    }
+
     #endregion
 
     #region Time Helpers
@@ -415,10 +426,10 @@ namespace MCAIOx
     {
       C_Time tm = new C_Time();
       // Expects month, day, year, hour, minute, second in that order. For example, "03/15/2020
-      // 14:05:09" splits into six parts. Fewer than six parts, or values that do not form a valid
-      // date, throw before the try block is reached.
+      // 14:05:09" splits into six parts; a two-digit year gets its century. Fewer than six parts,
+      // or values that do not form a valid date, throw before the try block is reached.
       String[] d = s.Split(new char[] { '-', ':', ' ', '/' }, StringSplitOptions.RemoveEmptyEntries);
-      DateTime dt = new DateTime(Convert.ToInt32(d[2]), Convert.ToInt32(d[0]), Convert.ToInt32(d[1]), Convert.ToInt32(d[3]), Convert.ToInt32(d[4]), Convert.ToInt32(d[5]));
+      DateTime dt = new DateTime(System.Globalization.CultureInfo.InvariantCulture.Calendar.ToFourDigitYear(Convert.ToInt32(d[2])), Convert.ToInt32(d[0]), Convert.ToInt32(d[1]), Convert.ToInt32(d[3]), Convert.ToInt32(d[4]), Convert.ToInt32(d[5]));
       try
       {
         tm.Month = dt.Month;

@@ -1,5 +1,9 @@
 using System;
 using System.IO;
+using System.Runtime.CompilerServices;
+
+// CAM_TORNEVAN.exe reads the .tornevan file with TORNEVAN_IO and writes the CAM file with CAM_IO.
+[assembly: InternalsVisibleTo("CAM_TORNEVAN")]
 namespace MCAIOx
 {
     /// <summary>

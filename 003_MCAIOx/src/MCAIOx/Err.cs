@@ -3,7 +3,6 @@ using System.Reflection;
 
 using System.Windows.Forms;
 using System.Drawing.Imaging;
-using QPFloat;
 using Mono.Data.Sqlite;
 
 namespace MCAIOx {

@@ -4,13 +4,7 @@ namespace SuperSYNTH
 	using System.Text;
 	using System.Windows.Forms;
 
-	using NPlot;
-	using NUnits;
-	using NUnits.Scale;
-	using NUnits.Basis;
 	using ElementalData;
-	using ERDA_XSpace;
-	using Ionl_Stopping_Powers;
   
 	/// <summary>
 	/// Builds the box detector's surface, cell, material and tally cards from its settings. The
@@ -410,6 +404,10 @@ namespace SuperSYNTH
 				case "CF":
 				case "USER DEFINED":
 					m_szEndCapWindowMaterial = arg;
+					break;
+				// The dialogs offer carbon foil by its full name.
+				case "CARBON FOIL":
+					m_szEndCapWindowMaterial = "CF";
 					break;
 				default:
 					m_szEndCapWindowMaterial = "Al";

@@ -350,6 +350,11 @@ namespace SuperSYNTH
                     m_szEndCapWindowMaterial = arg;
                     break;
 
+                // The dialogs offer carbon foil by its full name.
+                case "CARBON FOIL":
+                    m_szEndCapWindowMaterial = "CF";
+                    break;
+
                 default:
                     m_szEndCapWindowMaterial = "Al";
                     m_szWarningString += "RCC-W- Invalid EndCapWindow Material... set to Al" + CRLF;
@@ -443,12 +448,12 @@ namespace SuperSYNTH
 
             else if (upper_material == "LABR3")
             {
-                sb.Append("    1   119  -4.51   (-1 2 -3 )                     imp:p 1 $ LaBr3 Sensor" + CRLF);
+                sb.Append("    1   119  -5.29   (-1 2 -3 )                     imp:p 1 $ LaBr3 Sensor" + CRLF);
             }
 
             else if (upper_material == "LACL3")
             {
-                sb.Append("    1   120  -4.51   (-1 2 -3 )                     imp:p 1 $ LaCl3 Sensor" + CRLF);
+                sb.Append("    1   120  -3.79   (-1 2 -3 )                     imp:p 1 $ LaCl3 Sensor" + CRLF);
             }
 
             else if (upper_material == "BGO")
@@ -616,8 +621,7 @@ namespace SuperSYNTH
                 "      18000     -0.012827 $ Ar" + CRLF);
 
             // For built-in sensors, density here is only stored on the object. The density
-            // actually written is the literal value on the cell card, and the two can differ
-            // (LaBr3 is 5.29 here but 4.51 on cell 1).
+            // actually written is the literal value on the cell card, which must match this one.
             switch (m_szSensorMaterial.ToUpper()) //Material code below based on MCNP5 Volume 2, p.3.51-3.55
             {
                 case "SI":

@@ -275,10 +275,10 @@ namespace SuperSYNTH
 								specialEndCapMaterial = Mat;
 								break;
 
-							// Save writes the key "SpecialEndCapWindowMaterial", which lowercases
-							// to a string that is not matched here. A window material saved by
-							// this dialog is therefore not restored by Open.
+							// Both spellings are accepted so older files keep loading; Save writes
+							// only the second.
 							case "specialendwindowcapmaterial":
+							case "specialendcapwindowmaterial":
 								Mat = new CMaterial();
 								Mat.Set_number(206);
 								Mat.Set_Name(Fields[1].Trim());

@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Linq;   // Needed for List ordering
 using SegreChart;
 using System.Text;  // Needed for StringBuilder
+using System.Runtime.CompilerServices;
+
+[assembly: InternalsVisibleTo("SuperSYNTH.Tests")]
 
 namespace DecayCalculator
 {
@@ -20,6 +23,7 @@ namespace DecayCalculator
         static MatrixClass.Matrix NN_t;
         static MatrixClass.Matrix NN_0;
         static string[] nuclides;
+        static Stack<int> ancestors = new Stack<int>();   // iZA of the members FindDaughters is inside
         private static bool DEBUG = false;
 
         public static string Driver(int iZA, double decayDays, double nZero, out List<List<DecayChainMember>> decayChains, int nSteps)
@@ -61,9 +65,8 @@ namespace DecayCalculator
             // Func(Of Member,Integer) to support Select().
             //
             List<DecayChainMember> decayChain = new List<DecayChainMember>();
-            // The parent's decay count goes in at index 0. This only holds if the parent sorts to
-            // index 0, so a chain where a daughter sorts ahead of its parent would seed the wrong
-            // member.
+            // The parent's decay count goes in at index 0. CreateLLMatrix moves the parent there,
+            // as it is the one member with no parent in the chain.
             decayChains = new List<List<DecayChainMember>>();
             FindDaughters(0, 1.0, iZA, decayChain);
 
@@ -216,13 +219,14 @@ namespace DecayCalculator
                     p.halfLife = Convert.ToDouble(NUCLIDE_DATA.Nuclide[indx].Hlife) / 86400.0;
                     p.lamda = Math.Log(2.0) / p.halfLife;
                 }
+                ancestors.Push(iZA);
 
                 // The fields of p will be moved to dkMember before return.
                 if (NUCLIDE_DATA.Nuclide[indx].iD1 > 0 && NUCLIDE_DATA.Nuclide[indx].iD1 != 6660000 && NUCLIDE_DATA.Nuclide[indx].Br1 > 0f)
                 {
-                    // A daughter equal to its parent would recurse without end, so it is only
-                    // logged.
-                    if (iZA == NUCLIDE_DATA.Nuclide[indx].iD1)
+                    // A daughter equal to its parent, or to an ancestor of it, would recurse
+                    // without end, so it is only logged.
+                    if (ancestors.Contains(NUCLIDE_DATA.Nuclide[indx].iD1))
                     {
                         Console.WriteLine("Daughter = Parent at iZA = " + iZA.ToString());
                     }
@@ -235,7 +239,7 @@ namespace DecayCalculator
 
                 if (NUCLIDE_DATA.Nuclide[indx].iD2 > 0 && NUCLIDE_DATA.Nuclide[indx].iD2 != 6660000 && NUCLIDE_DATA.Nuclide[indx].Br2 > 0f)
                 {
-                    if (iZA == NUCLIDE_DATA.Nuclide[indx].iD2)
+                    if (ancestors.Contains(NUCLIDE_DATA.Nuclide[indx].iD2))
                     {
                         Console.WriteLine("Daughter = Parent at iZA = " + iZA.ToString());
                     }
@@ -248,7 +252,7 @@ namespace DecayCalculator
 
                 if (NUCLIDE_DATA.Nuclide[indx].iD3 > 0 && NUCLIDE_DATA.Nuclide[indx].iD3 != 6660000 && NUCLIDE_DATA.Nuclide[indx].Br3 > 0f)
                 {
-                    if (iZA == NUCLIDE_DATA.Nuclide[indx].iD3)
+                    if (ancestors.Contains(NUCLIDE_DATA.Nuclide[indx].iD3))
                     {
                         Console.WriteLine("Daughter = Parent at iZA = " + iZA.ToString());
                     }
@@ -259,12 +263,13 @@ namespace DecayCalculator
                     }
                 }
 
+                ancestors.Pop();
                 dkMember = p;
             }
 
-            // A stable terminal daughter never adds itself. This adds the starting nuclide alone
-            // when no branch added anything, and it adds null when the nuclide was invalid.
-            if (decayChain.Count == 0)
+            // A stable or unknown nuclide never adds itself. A radioactive one is added here
+            // when no branch added it; one already in the chain stays as it is.
+            if (dkMember != null)
                 IncludeNuclide(dkMember, decayChain);
         }
 
@@ -355,23 +360,20 @@ namespace DecayCalculator
                 // the branch ratio from parent m to daughter n.
                 LL[n, n] = Quadruple.Ln2 / (Quadruple)(-dp.halfLife);
 
-                if (n > 0)
+                for (int m = 0; m < decayChain.Count; m++)
                 {
-                    for (int m = 0; m < decayChain.Count; m++)
+                    DecayChainMember pc = decayChain[m];
+                    if (dp.pIZA1 == pc.iZA)
                     {
-                        DecayChainMember pc = decayChain[m];
-                        if (dp.pIZA1 == pc.iZA)
-                        {
-                            LL[n, m] = (Quadruple)dp.pBr1;
-                        }
-                        if (dp.pIZA2 == pc.iZA)
-                        {
-                            LL[n, m] = (Quadruple)dp.pBr2;
-                        }
-                        if (dp.pIZA3 == pc.iZA)
-                        {
-                            LL[n, m] = (Quadruple)dp.pBr3;
-                        }
+                        LL[n, m] = (Quadruple)dp.pBr1;
+                    }
+                    if (dp.pIZA2 == pc.iZA)
+                    {
+                        LL[n, m] = (Quadruple)dp.pBr2;
+                    }
+                    if (dp.pIZA3 == pc.iZA)
+                    {
+                        LL[n, m] = (Quadruple)dp.pBr3;
                     }
                 }
             }
@@ -504,8 +506,9 @@ namespace DecayCalculator
 
         /// <summary>
         /// Builds the eigenvector matrix CC (unit lower triangular) and its inverse CCi by forward
-        /// recursion. Two members with equal half-lives make the denominator LL[j,j] - LL[i,i]
-        /// zero.
+        /// recursion. An entry whose sum is 0 (member i not fed from member j) stays 0 without the
+        /// division, so two such members with equal half-lives give no 0/0. A member fed from
+        /// one with its own half-life still divides by zero.
         /// </summary>
         private static void CreateCCandCCiMatrix()
         {
@@ -525,7 +528,8 @@ namespace DecayCalculator
                         for (int k = j; k < i; k++)
                             CC[i, j] = CC[i, j] + LL[i, k] * CC[k, j];
 
-                        CC[i, j] = CC[i, j] / (LL[j, j] - LL[i, i]);
+                        if (CC[i, j] != (Quadruple)0)
+                            CC[i, j] = CC[i, j] / (LL[j, j] - LL[i, i]);
                     }
                 }
 

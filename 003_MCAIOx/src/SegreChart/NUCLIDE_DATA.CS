@@ -61,7 +61,9 @@ namespace SegreChart
         }
         public static NUCLIDE_DATA.MinMax[] zMinMax_A = new NUCLIDE_DATA.MinMax[131];
         public const int Z_OFFSET = 10000;
-        public static int[,] ZnMap = new int[131, 256];
+        // Indexed by Z and N = A - Z, where A stays below the library's metastable offset (300 or
+        // 1000), so N is below 1000.
+        public static int[,] ZnMap = new int[131, 1000];
         public static int[,] S4nMap = new int[131, 256];
 
 
@@ -84,7 +86,7 @@ namespace SegreChart
 
         public static bool LoadNuclideDataArray()
         {
-            SuperSYNTH.Database db = new Database();
+            Database db = new Database();
             string sFullFilePath;
             int v = 0;
             int i;
@@ -95,7 +97,7 @@ namespace SegreChart
             {
                 for (i = 0; i < 131; i++)
                 {
-                    for (int j = 0; j < 256; j++)
+                    for (int j = 0; j < ZnMap.GetLength(1); j++)
                     {
                         ZnMap[i, j] = -1;
                     }
@@ -326,7 +328,7 @@ namespace SegreChart
                     v++;
                 }
 
-                for (i = 0; i <= v; i++)
+                for (i = 0; i < v; i++)
                 {
                     i_ZA = Nuclide[i].iZA;
                     int z, n, meta;
@@ -337,7 +339,7 @@ namespace SegreChart
             }
             catch (System.Exception e)
             {
-                SuperSYNTH.Err.HandleException("bLoadNuclideDataArray()", e);
+                Err.HandleException("bLoadNuclideDataArray()", e);
             }
             try
             {
@@ -345,7 +347,7 @@ namespace SegreChart
             }
             catch (System.Exception e)
             {
-                SuperSYNTH.Err.HandleException("bLoadNuclideDataArray()", e);
+                Err.HandleException("bLoadNuclideDataArray()", e);
             }
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
             return true;

@@ -135,9 +135,8 @@ namespace SegreChart
             {
                 iZ = iZA / 10000;
                 iA = iZA - 10000 * iZ;
-                // Here the state step is taken as 1000 when the mass is above 1000, and 300
-                // otherwise, rather than using meta_OFFSET.
-                int offset = iA > 1000 ? 1000 : 300;
+                // Excited states are taken off in steps of the library's meta_OFFSET.
+                int offset = NUCLIDE_DATA.meta_OFFSET;
                 while (iA > offset) iA = iA - offset;
                 iN = iA - iZ;
             }

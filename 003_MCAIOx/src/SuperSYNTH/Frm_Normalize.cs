@@ -66,7 +66,7 @@ namespace SuperSYNTH
         private void Rbtn_LiveTime_Click(System.Object sender, System.EventArgs e)
         {
             float CountTime = Frm_CountParam.Count_Time;
-            float LiveTime = Frm_Spectrum.st_Data.fLiveTime;
+            float LiveTime = (float)this.Tag;
 
             // Divides count time by recorded live time, e.g. 100 / 80 gives 1.25. The ratio is
             // read once, when the button is clicked, so a later change of either time is not

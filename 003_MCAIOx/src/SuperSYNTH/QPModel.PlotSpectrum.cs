@@ -103,7 +103,7 @@ namespace SuperSYNTH
 			}
 
 
-			for(int i=0; i<st_Data.nChannels; i++) {
+			for(int i=0; i<Math.Min(st_Data.nChannels, Frm_CountParam.Channels); i++) {
 				// rawData keeps the untouched simulation; viewData is what gets drawn and saved,
 				// and it is rebuilt from rawData whenever background or noise changes.
 				viewData[i] = rawData[i] = st_Data.specData[i];
@@ -148,7 +148,7 @@ namespace SuperSYNTH
 			string fStr = MCAIOx.Spectrum_IO.WriteSpectrum(localFileName, ref st_Data);
 		}
 		void ReLoadSpectrum() {
-			for(int i = 0; i < st_Data.nChannels; i++) {
+			for(int i = 0; i < Math.Min(st_Data.nChannels, Frm_CountParam.Channels); i++) {
 				// The reference is not part of viewData; only background is summed onto the raw
 				// counts.
 				viewData[i] = rawData[i] + bkgData[i];
@@ -201,13 +201,13 @@ namespace SuperSYNTH
 					string fName = saveFileDialog.FileName;
 					// load up 
 
-					for(int i=0; i<st_Data.nChannels; i++) st_Data.specData[i] = viewData[i];
+					for(int i=0; i<Math.Min(st_Data.nChannels, Frm_CountParam.Channels); i++) st_Data.specData[i] = viewData[i];
 
 					string es = MCAIOx.Spectrum_IO.WriteSpectrum( fName, ref st_Data);
 					if(es.Length > 0) MessageBox.Show(es, "error writing spectrum");
 					savedAsFileName = fName;
 					// reset data
-					for(int i=0; i<st_Data.nChannels; i++) st_Data.specData[i] = rawData[i];
+					for(int i=0; i<Math.Min(st_Data.nChannels, Frm_CountParam.Channels); i++) st_Data.specData[i] = rawData[i];
 					// set the default spectra path
 					MCAIOx.Spectrum_IO.SpectrumPath = System.IO.Path.GetDirectoryName(saveFileDialog.FileName);
 				} catch (Exception me) {
@@ -575,7 +575,7 @@ namespace SuperSYNTH
 				this.AddStatisticalNoise();
 			else {
 				// Without noise the view is just raw counts plus background.
-				for(int i=0; i<st_Data.nChannels; i++) viewData[i] = rawData[i] + bkgData[i];
+				for(int i=0; i<Math.Min(st_Data.nChannels, Frm_CountParam.Channels); i++) viewData[i] = rawData[i] + bkgData[i];
 			}
 			Plot_Spectrum();
 		} // end Cbx_Stat_Noise_CheckedChanged
@@ -591,7 +591,7 @@ namespace SuperSYNTH
 			// Channels are taken in pairs because each polar draw yields two independent normal
 			// deviates, Vi*rand_1 and Vj*rand_1; with an odd channel count the last channel is
 			// never written here and keeps its previous view value.
-			for(int i = 0; i < st_Data.nChannels-1; i+=2) {
+			for(int i = 0; i < Math.Min(st_Data.nChannels, Frm_CountParam.Channels)-1; i+=2) {
 				this.GetVS(out Vi, out Vj, out s, rand);
             	// This is the polar form of the Box-Muller method: with s in (0,1), sqrt(-2 ln s /
             	// s) scales Vi and Vj into standard normal deviates. For example s = 0.25 gives

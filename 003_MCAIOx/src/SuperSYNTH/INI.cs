@@ -66,7 +66,7 @@ namespace SuperSYNTH
 
             // Geometry code 3 makes the source a disk and any other code makes it a shell. This
             // line and the Source_Geometry block further down must map the codes the same way.
-            pAbsorber.Set_AbsorberGeometry(Frm_SourceGeometry.Geometry == 3 ? "DISK, " : "SHELL, ");
+            pAbsorber.Set_AbsorberGeometry(Frm_SourceGeometry.Geometry == 3 ? "DISK" : "SHELL");
             pAbsorber.Set_Offset(System.Convert.ToSingle(Frm_SourceGeometry.Offset));
             pAbsorber.Set_Distance(System.Convert.ToSingle(Frm_SourceGeometry.Distance));
             // The form keeps a radius, but the absorber takes a diameter. For example, the default
@@ -229,6 +229,10 @@ namespace SuperSYNTH
 			Frm_Spectrum.Integer_Data_Option = false;
 			Frm_Spectrum.AutoSaveSpectra = true;
 			Frm_Spectrum.SpectrumViewer_Path = "D:\\SpectrumViewer";
+			Frm_SuperSynth.MCNP_PathName = "C:\\MCNP\\";
+			Spectrum_IO.SpectrumPath = Frm_SuperSynth.MCNP_PathName;
+			Spectrum_IO.BackgroundPath = Frm_SuperSynth.MCNP_PathName;
+			Spectrum_IO.ReferencePath = Frm_SuperSynth.MCNP_PathName;
 
 			// The reader is built on the default path first and is replaced only when a non-empty
 			// file name is given.
@@ -350,7 +354,7 @@ namespace SuperSYNTH
 					}
                     // This runs after the loop so the absorber is built from the final geometry
                     // values, whatever order the keys appear in.
-                    pAbsorber.Set_AbsorberGeometry(Frm_SourceGeometry.Geometry == 3 ? "DISK, " : "SHELL, ");
+                    pAbsorber.Set_AbsorberGeometry(Frm_SourceGeometry.Geometry == 3 ? "DISK" : "SHELL");
                     pAbsorber.Set_Offset(System.Convert.ToSingle(Frm_SourceGeometry.Offset));
                     pAbsorber.Set_Distance(System.Convert.ToSingle(Frm_SourceGeometry.Distance));
                     pAbsorber.Set_Diameter(System.Convert.ToSingle(Frm_SourceGeometry.Radius * 2.0));
@@ -1202,9 +1206,9 @@ namespace SuperSYNTH
 
 				// SPECTRUM
 				section = "Spectrum";
-				// Integer_Data_Option is read from the Spectrum section but is not written here.
 				IniFile.SetIniValue(section, "Input_Format", MCAIOx.Spectrum_IO.InputFileFilterIndex.ToString());
 				IniFile.SetIniValue(section, "Output_Format", MCAIOx.Spectrum_IO.OutputFileFilterIndex.ToString());
+				IniFile.SetIniValue(section, "Integer_Data_Option", Frm_Spectrum.Integer_Data_Option.ToString());
 				IniFile.SetIniValue(section, "Autosave_Spectra", Frm_Spectrum.AutoSaveSpectra.ToString());
 				IniFile.SetIniValue(section, "Spectrumviewer_Path", Frm_Spectrum.SpectrumViewer_Path.ToString());
 				IniFile.SetIniValue(section, "Spectrum_Path", MCAIOx.Spectrum_IO.SpectrumPath.ToString());

@@ -21,8 +21,8 @@ namespace SuperSYNTH.Tests
         public DetectorTests()
         {
             Directory.CreateDirectory(dir);
-            // The program's INI (VB_Prj_Converter has one of its own): its defaults, as at start.
-            typeof(Frm_SuperSynth).Assembly.GetType("SuperSYNTH.INI").GetMethod("Read").Invoke(null, new object[] { null });
+            // The program's defaults, as at start.
+            INI.Read(null);
             Frm_SuperSynth.AppDataPath = dir;
             Frm_SuperSynth.DetectorMaxXY = 0f;
             Frm_SuperSynth.DetectorMinZ = 0f;

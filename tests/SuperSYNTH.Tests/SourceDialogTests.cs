@@ -18,7 +18,7 @@ namespace SuperSYNTH.Tests
         public SourceDialogTests()
         {
             Directory.CreateDirectory(dir);
-            Project("Read", Path.Combine(dir, "none.prj"));
+            INI.Read(Path.Combine(dir, "none.prj"));
             Frm_Source.SourceLibrary_Path = AppDomain.CurrentDomain.BaseDirectory;
             frm = new Frm_Source();
             frm.Show();
@@ -29,15 +29,6 @@ namespace SuperSYNTH.Tests
         {
             frm.Dispose();
             Directory.Delete(dir, true);
-        }
-
-        /// <summary>
-        /// INI.Read or INI.Write of the program's INI (VB_Prj_Converter has one of its own); a
-        /// file that does not exist gives the defaults.
-        /// </summary>
-        private static void Project(string method, string path)
-        {
-            typeof(Frm_SuperSynth).Assembly.GetType("SuperSYNTH.INI").GetMethod(method).Invoke(null, new object[] { path });
         }
 
         private void AddTerm(string nuclide, string activity)
@@ -148,10 +139,10 @@ namespace SuperSYNTH.Tests
             Assert.Equal("1.000E+06d\t110022\tFalse\t1s\t22 Sodium, 11", terms[2]);
 
             string project = Path.Combine(dir, "project.prj");
-            Project("Write", project);
-            Project("Read", Path.Combine(dir, "none.prj"));
+            INI.Write(project);
+            INI.Read(Path.Combine(dir, "none.prj"));
             Assert.False(Frm_Source.IncludeBetas);
-            Project("Read", project);
+            INI.Read(project);
             Assert.Equal(terms, Frm_Source.sourceTerms);
             Assert.True(Frm_Source.IncludeBetas);
         }

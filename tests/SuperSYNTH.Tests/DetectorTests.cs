@@ -84,19 +84,22 @@ namespace SuperSYNTH.Tests
             Frm_GeCoax f = Open<Frm_GeCoax>();
             f.txt_Diameter.Text = "6.00";
             f.txt_HoleOffset.Text = "2.00";
+            f.txt_EndCapSpacing.Text = "1.50";
             f.cmbo_WindowMaterial.SelectedItem = "Carbon Foil";
             f.Close();
 
             Assert.Contains("Ge Sensor", Frm_SuperSynth.DetectorCellDefinitionCards);
             Assert.Contains("    3  1  cz   3.000 $ Outer Radius of sensor", Frm_SuperSynth.DetectorSurfaceDefinitionCards);
-            Assert.Contains("    7  1  pz   -2.350 $ Top of hole", Frm_SuperSynth.DetectorSurfaceDefinitionCards);
+            Assert.Contains("    7  1  pz   -3.550 $ Top of hole", Frm_SuperSynth.DetectorSurfaceDefinitionCards);
             Assert.Contains("  kz ", Frm_SuperSynth.DetectorSurfaceDefinitionCards);
             Assert.Contains("   20     6  -1.01", Frm_SuperSynth.DetectorCellDefinitionCards);
             Assert.Contains("m6 ", Frm_SuperSynth.DetectorMaterialCards);
             Assert.Contains("\nft8 geb 0.0001  0.0018  0  $ for Ge", Frm_SuperSynth.DetectorTallyCards);
             Assert.Equal("(-81: 83: 85)", Frm_SuperSynth.DetectorExclusionCards);
             Assert.Equal(3f + 0.05f + 1f, Frm_SuperSynth.DetectorMaxXY, 4);
-            Assert.Equal(-(7.62f + 0.05f + 1f), Frm_SuperSynth.DetectorMinZ, 4);
+            // The world box holds the end cap's bottom, which lies below the window and the gap.
+            Assert.Contains("   81  1  pz   -9.220 ", Frm_SuperSynth.DetectorSurfaceDefinitionCards);
+            Assert.Equal(-9.22f - 1f, Frm_SuperSynth.DetectorMinZ, 4);
         }
 
         [Fact]
@@ -112,7 +115,7 @@ namespace SuperSYNTH.Tests
             Assert.Contains("    3  1  cz      3.810", Frm_SuperSynth.DetectorSurfaceDefinitionCards);
             Assert.Contains("$ for LaBr3", Frm_SuperSynth.DetectorTallyCards);
             Assert.Equal(3.81f + 0.05f + 1f, Frm_SuperSynth.DetectorMaxXY, 4);
-            Assert.Equal(-(7.62f + 0.05f + 1f), Frm_SuperSynth.DetectorMinZ, 4);
+            Assert.Equal(-(0.1f + 0.05f + 7.62f + 0.05f + 1f), Frm_SuperSynth.DetectorMinZ, 4);
         }
 
         [Fact]
@@ -131,7 +134,7 @@ namespace SuperSYNTH.Tests
             Assert.Contains("ft8 geb 0  0.057  0  $ for NaI", Frm_SuperSynth.DetectorTallyCards);
             Assert.Equal("(-81: 91: -85: 84: -89: 88)", Frm_SuperSynth.DetectorExclusionCards);
             Assert.Equal((float)Math.Sqrt(5 * 5 + 1.5 * 1.5) + 0.05f + 3f, Frm_SuperSynth.DetectorMaxXY, 4);
-            Assert.Equal(-(3f + 0.05f + 1f), Frm_SuperSynth.DetectorMinZ, 4);
+            Assert.Equal(-(0.05f + 0.1f + 3f + 0.05f + 1f), Frm_SuperSynth.DetectorMinZ, 4);
         }
 
         [Fact]
@@ -140,16 +143,21 @@ namespace SuperSYNTH.Tests
             string file = Path.Combine(dir, "det.gec");
             Frm_GeCoax.Description = "Lab coax";
             Frm_GeCoax f = Open<Frm_GeCoax>();
+            // Saved as typed, without closing the dialog first.
+            f.txt_Diameter.Text = "6.0";
+            f.txt_DeadLayerFace.Text = "0.003";
             ClickWithFile(f.mnu_FileSave, file);
 
             Frm_GeCoax.Description = "";
             Frm_GeCoax.SensorDiameter = 5f;
+            Frm_GeCoax.DeadLayerFace = 0.07f;
             Frm_GeCoax.specialEndCapWindowMaterial = new CMaterial();
             ClickWithFile(f.mnu_FileOpen, file);
 
             Assert.Equal("Lab coax", Frm_GeCoax.Description);
-            Assert.Equal(7.62f, Frm_GeCoax.SensorDiameter);
-            Assert.Equal("7.62", f.txt_Diameter.Text);
+            Assert.Equal(6f, Frm_GeCoax.SensorDiameter);
+            Assert.Equal(0.003f, Frm_GeCoax.DeadLayerFace);
+            Assert.Equal("6.00", f.txt_Diameter.Text);
             Assert.Equal("Carbon Fiber", Frm_GeCoax.specialEndCapWindowMaterial.Get_Name());
         }
 
@@ -252,11 +260,16 @@ namespace SuperSYNTH.Tests
             f.btn_EndCap.Checked = true;
             f.mnu_EditPaste.PerformClick();
             f.cmbo_EndCapMaterial.SelectedItem = "User Defined";
+            // The same material pasted into the window too: each part keeps its own number.
+            f.btn_EndCapWindow.Checked = true;
+            f.mnu_EditPaste.PerformClick();
+            f.cmbo_WindowMaterial.SelectedItem = "User Defined";
             f.Close();
 
             Assert.Equal("Lead", Frm_GeCoax.specialEndCapMaterial.Get_Name());
             Assert.Contains("   21   306  -11.35", Frm_SuperSynth.DetectorCellDefinitionCards);
             Assert.Matches(@"m306\s+82000", Frm_SuperSynth.DetectorMaterialCards);
+            Assert.Matches(@"m206\s+82000", Frm_SuperSynth.DetectorMaterialCards);
         }
 
         [Theory]
@@ -276,6 +289,26 @@ namespace SuperSYNTH.Tests
             Assert.Equal(new[] { to }, shown);
             Assert.Equal(sensorType, Frm_SuperSynth.SensorType);
             Assert.StartsWith("c" + Environment.NewLine + cards, Frm_SuperSynth.DetectorCellDefinitionCards);
+        }
+
+        [Fact]
+        public void OptionButton_RefusedClose_KeepsTheDialogAndItsKind()
+        {
+            Frm_SuperSynth.SensorType = 0;
+            Frm_SuperSynth.DetectorCellDefinitionCards = "";
+            Frm_GeCoax f = Open<Frm_GeCoax>();
+            f.txt_Length.Text = "";
+            List<string> shown = new List<string>();
+
+            WhenShown("Frm_RCCDetector", d => { shown.Add(d.GetType().Name); d.Close(); }, () =>
+                WhenShown("MessageBoxForm", d => { shown.Add(d.Text); d.Close(); }, () => f.Option2.Checked = true));
+
+            Assert.Equal(new[] { "Invalid data entry" }, shown);
+            Assert.True(f.Visible);
+            Assert.True(f.Option1.Checked);
+            Assert.Equal(0, Frm_SuperSynth.SensorType);
+            Assert.Equal("", Frm_SuperSynth.DetectorCellDefinitionCards);
+            f.txt_Length.Text = "7.62";   // else closing it at the end shows the error again
         }
 
         [Fact]

@@ -117,6 +117,9 @@ namespace SuperSYNTH.Tests
 
             INI.Read(null);
             Assert.Equal(4096, Frm_CountParam.Channels);
+            // Another detector's dialog closed before the project is opened.
+            Frm_SuperSynth.SensorType = 0;
+            ClickAndClose(Menu("Setup", "Detector"));
             INI.Read(project);
 
             Assert.Equal(1, Frm_SuperSynth.SensorType);
@@ -126,7 +129,11 @@ namespace SuperSYNTH.Tests
             Assert.Equal(9f, Frm_Environment.OuterWallMaterial.Get_Thickness());
             Assert.True(Frm_Spectrum.Integer_Data_Option);
             Assert.Equal(dir, Spectrum_IO.SpectrumPath);
-            Assert.Contains("Lead shell", Frm_SuperSynth.Get_MCNP_InputDeck());
+            string deck = Frm_SuperSynth.Get_MCNP_InputDeck();
+            Assert.Contains("Lead shell", deck);
+            // The deck holds the project's detector.
+            Assert.Contains("$ NaI Sensor", deck);
+            Assert.DoesNotContain("Ge Sensor", deck);
             // Absorber slot 0 is the source; a geometry other than 3 makes it a shell.
             Type utils = typeof(Frm_SuperSynth).Assembly.GetType("SuperSYNTH.AbsorberUtils");
             CAbsorber[] absorbers = (CAbsorber[])utils.GetField("aoAbsorber", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);

@@ -118,8 +118,9 @@ namespace SuperSYNTH
 		/// <returns>Min Z</returns>
 		public float Get_MinZ()
 		{
-			// With the defaults, -(10 + 0.15 + 1.0) = -11.15.
-			return -(m_fSensorDepth + m_fEndCapThickness + 1.0f);
+			// Below the window and the gap, as the surface cards place the sensor. With the
+			// defaults, -(0.2 + 10 + 0.15 + 1.0) = -11.35.
+			return -(m_fEndCapWindowThickness + m_fEndCapSeparation + m_fSensorDepth + m_fEndCapThickness + 1.0f);
 		}
 		
 		/// <summary>

@@ -75,11 +75,12 @@ namespace SuperSYNTH
         }
 
         /// <summary>
-        /// The lowest z of the assembly plus a 1 cm margin, as CRCC_Detector gives it.
+        /// The lowest z of the assembly, below the window and the gap, plus a 1 cm margin, as
+        /// CRCC_Detector gives it.
         /// </summary>
         public float Get_MinZ()
         {
-            return -(m_fCrystalLength + m_fEndCapThickness + 1.0f);
+            return -(m_fEndCapSeparation + m_fEndCapWindowThickness + m_fCrystalLength + m_fEndCapThickness + 1.0f);
         }
 
         /// <summary>

@@ -202,6 +202,16 @@ namespace SuperSYNTH
         }
 
         /// <summary>
+        /// A copy with its own number and element list, so numbering one leaves the other as it is.
+        /// </summary>
+        public CMaterial Copy()
+        {
+            CMaterial copy = (CMaterial)MemberwiseClone();
+            copy.m_aoElements = (CElement[])m_aoElements.Clone();
+            return copy;
+        }
+
+        /// <summary>
         /// Returns the live 99-slot array with only the first nElements slots filled; changes made
         /// through it alter this material.
         /// </summary>

@@ -90,12 +90,12 @@ namespace SuperSYNTH
         }
 
         /// <summary>
-        /// The lowest z of the assembly plus a 1 cm margin. It does not include the window and gap
-        /// offset (Winset) that GenerateSurfaceDefinitionCards adds.
+        /// The lowest z of the assembly plus a 1 cm margin, with the window and gap offset
+        /// (Winset) that GenerateSurfaceDefinitionCards adds.
         /// </summary>
         public float Get_MinZ()
         {
-            return -(m_fSensorLength + m_fEndCapThickness + 1.0f);
+            return -(m_fEndCapSeparation + m_fEndCapWindowThickness + m_fSensorLength + m_fEndCapThickness + 1.0f);
         }
 
         // Sensor Setters
@@ -578,8 +578,7 @@ namespace SuperSYNTH
             // Surface 80 sits on the same plane as surface 2. Cell 21's bottom slab, bounded by 81
             // and 80, therefore closes directly under the sensor.
             sb.Append("   80  1  pz    -" + (Winset + m_fSensorLength).ToString("0.000") + " $ Inside Lower bound of detector end cap" + CRLF);
-            // Example with the defaults: 0.200 + 7.62 + 0.150 = 7.970. Get_MinZ does not include
-            // Winset, so its bound (-8.77 with the defaults) is only 0.8 cm below this plane.
+            // Example with the defaults: 0.200 + 7.62 + 0.150 = 7.970; Get_MinZ lies 1 cm below.
             sb.Append("   81  1  pz    -" + (Winset + m_fSensorLength + m_fEndCapThickness).ToString("0.000") + " $ Outside Lower bound of detector end cap" + CRLF);
             sb.Append("   82  1  cz     " + m_fSensorRadius.ToString("0.000") + " $ Inside radius of end cap" + CRLF);
             sb.Append("   83  1  cz     " + (m_fSensorRadius + m_fEndCapThickness).ToString("0.000") + " $ Outside radius of end cap" + CRLF);

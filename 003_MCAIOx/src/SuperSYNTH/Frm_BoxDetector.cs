@@ -96,7 +96,17 @@ namespace SuperSYNTH
             EndCapThickness = ParseField(txt_EndCapThickness, "End Cap Thickness", EndCapThickness, e);
             EndCapSpacing = ParseField(txt_EndCapSpacing, "End Cap Spacing", EndCapSpacing, e);
             WindowThickness = ParseField(txt_WindowThickness, "Window Thickness", WindowThickness, e);
+            // The cards are built only when every field parsed.
+            if (!e.Cancel)
+                BuildCards();
+        }
 
+        /// <summary>
+        /// Builds the box model from the static values and stores its cards and extents in
+        /// Frm_SuperSynth, for the MCNP input deck.
+        /// </summary>
+        public static void BuildCards()
+        {
             CBox_Detector Det = new CBox_Detector();
             Det.Set_SensorMaterial(SensorMaterial);
             if (SensorMaterial == "User Defined")
@@ -133,24 +143,27 @@ namespace SuperSYNTH
             Frm_GeCoax dialog0;
             Frm_RCCDetector dialog1;
 
-            // Option3 is this dialog's own kind. This dialog is hidden and closed, which stores its
-            // cards, before the other dialog opens.
+            // Option3 is this dialog's own kind. This dialog is closed, which stores its cards,
+            // before the other dialog opens; a refused close keeps this dialog and its kind. The
+            // button being unchecked fires too; only the checked one acts.
+            if (!((RadioButton)sender).Checked)
+                return;
             switch (((RadioButton)sender).Name)
             {
                 case "Option1":
+                    if (!Frm_SuperSynth.CloseForSwitch(this, Option3))
+                        break;
                     Frm_SuperSynth.SensorType = 0; // Ge coaxial detector
                     dialog0 = new Frm_GeCoax();
-                    Visible = false;
-                    Close();
                     dialog0.ShowDialog();
                     dialog0.Dispose();
                     break;
 
                 case "Option2":
+                    if (!Frm_SuperSynth.CloseForSwitch(this, Option3))
+                        break;
                     Frm_SuperSynth.SensorType = 1; // RCC detector
                     dialog1 = new Frm_RCCDetector();
-                    Visible = false;
-                    Close();
                     dialog1.ShowDialog();
                     dialog1.Dispose();
                     break;

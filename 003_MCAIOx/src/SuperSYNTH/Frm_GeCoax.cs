@@ -270,31 +270,32 @@ namespace SuperSYNTH
             Frm_RCCDetector frm_RCCD;
             Frm_BoxDetector frm_BXD;
 
+            // The button being unchecked fires too; only the checked one acts.
+            if (!radioButton.Checked) return;
+
             switch (radioButton.Name)
             {
                 // Option1 is this dialog's own kind, so checking it needs no action.
                 case "Option1":
                     return;
 
-                // Switching detector kind hides and closes this form before opening the other
-                // dialog; FormClosing still runs, so the Ge coax cards are built and stored before
-                // the replacement dialog takes over.
+                // Switching detector kind closes this form before opening the other dialog;
+                // FormClosing still runs, so the Ge coax cards are built and stored before the
+                // replacement dialog takes over. A refused close keeps this dialog and its kind.
                 case "Option2":
                     // Radio button for RCC detector
+                    if (!Frm_SuperSynth.CloseForSwitch(this, Option1)) return;
                     Frm_SuperSynth.SensorType = 1;
                     frm_RCCD = new Frm_RCCDetector();
-                    Visible = false;
-                    Close();
                     frm_RCCD.ShowDialog();
                     frm_RCCD.Dispose();
                     return;
 
                 case "Option3":
                     // Radio button for Box detector
+                    if (!Frm_SuperSynth.CloseForSwitch(this, Option1)) return;
                     Frm_SuperSynth.SensorType = 2;
                     frm_BXD = new Frm_BoxDetector();
-                    Visible = false;
-                    Close();
                     frm_BXD.ShowDialog();
                     frm_BXD.Dispose();
                     return;
@@ -386,6 +387,11 @@ namespace SuperSYNTH
 
         private void Mnu_FileSave_Click(object sender, EventArgs e)
         {
+            // The file holds what the fields show; a field that fails to parse stops the save.
+            CancelEventArgs parsed = new CancelEventArgs();
+            ParseFields(parsed);
+            if (parsed.Cancel) return;
+
             SaveFileDialog saveFileDialog = new SaveFileDialog();
             saveFileDialog.Title = "Save a Germanium Coax parameter file";
             saveFileDialog.DefaultExt = ".gec";
@@ -401,12 +407,12 @@ namespace SuperSYNTH
                 {
                     file.WriteLine("Description: " + Description);
                     file.WriteLine("Diode_Type: " + DiodeType);
-                    // Lengths are saved with two decimals, so dead layer values like 0.00003 are
-                    // written as 0.00 and lost on the next open.
+                    // Lengths are saved with two decimals, the dead layers with the five this
+                    // dialog shows them with.
                     file.WriteLine("Diameter_cm: " + SensorDiameter.ToString("0.00"));
                     file.WriteLine("Length_cm: " + SensorLength.ToString("0.00"));
-                    file.WriteLine("DeadLayerFace: " + DeadLayerFace.ToString("0.00"));
-                    file.WriteLine("DeadLayerWall: " + DeadLayerWall.ToString("0.00"));
+                    file.WriteLine("DeadLayerFace: " + DeadLayerFace.ToString("0.00000"));
+                    file.WriteLine("DeadLayerWall: " + DeadLayerWall.ToString("0.00000"));
                     file.WriteLine("hole_diameter_cm: " + HoleDiameter.ToString("0.00"));
                     file.WriteLine("hole_offset_cm: " + HoleOffset.ToString("0.00"));
                     file.WriteLine("bullet_type: " + BulletType);
@@ -526,10 +532,9 @@ namespace SuperSYNTH
             }
             else
             {
-                // The library's selected object is shared by reference, not rebuilt, so later
-                // edits to it in the library affect this material too.
-                if (btn_EndCap.Checked) specialEndCapMaterial = Frm_MaterialLibrary.SelectedMaterial;
-                else if (btn_EndCapWindow.Checked) specialEndCapWindowMaterial = Frm_MaterialLibrary.SelectedMaterial;
+                // Each part gets a copy of its own, as the cards number each part's material.
+                if (btn_EndCap.Checked) specialEndCapMaterial = Frm_MaterialLibrary.SelectedMaterial.Copy();
+                else if (btn_EndCapWindow.Checked) specialEndCapWindowMaterial = Frm_MaterialLibrary.SelectedMaterial.Copy();
 
                 // re-load the form
                 Frm_GeCoax_Load(sender, e);
@@ -670,14 +675,32 @@ namespace SuperSYNTH
 
 
         /// <summary>
-        /// Builds the detector cards even when a field fails to parse and the close is cancelled;
-        /// fields that failed keep their previous static values, so the cards reflect a mix of old
-        /// and new input until the next close.
+        /// Builds and stores the detector cards only when every field parsed; otherwise the close
+        /// is cancelled and the dialog stays open.
         /// </summary>
         private void Frm_GeCoax_FormClosing(object sender, FormClosingEventArgs e)
         {
+            ParseFields(e);
+            if (e.Cancel) return;
+
+            BuildCards();
+            CellDefinitionCards = Frm_SuperSynth.DetectorCellDefinitionCards;
+            ExclusionString = Frm_SuperSynth.DetectorExclusionCards;
+            SurfaceDefinitionCards = Frm_SuperSynth.DetectorSurfaceDefinitionCards;
+            Material_List = Frm_SuperSynth.DetectorMaterialCards;
+
+            // The library window is shown modeless, so it is disposed here with this form; only
+            // the last one opened is tracked.
+            if (frmMaterialLibrary != null) frmMaterialLibrary.Dispose();
+        }
+
+        /// <summary>
+        /// Reads the fields into the static values; a field that fails to parse keeps its value,
+        /// is reported and sets e.Cancel.
+        /// </summary>
+        private void ParseFields(CancelEventArgs e)
+        {
             float num = 0f;
-            CGe_Coax ge_Coax = new CGe_Coax();
 
             if (float.TryParse(txt_Diameter.Text, out num))
                 SensorDiameter = num;
@@ -743,8 +766,15 @@ namespace SuperSYNTH
                 MessageBox.Show("Error parsing Window Thickness", "Invalid data entry");
                 e.Cancel = true;
             }
+        }
 
-
+        /// <summary>
+        /// Builds the Ge coax model from the static values and stores its cards and extents in
+        /// Frm_SuperSynth, for the MCNP input deck.
+        /// </summary>
+        public static void BuildCards()
+        {
+            CGe_Coax ge_Coax = new CGe_Coax();
             ge_Coax.Set_DiodeType(DiodeType);
             ge_Coax.Set_CrystalDiameter(SensorDiameter);
             ge_Coax.Set_CrystalLength(SensorLength);
@@ -770,20 +800,11 @@ namespace SuperSYNTH
             Frm_SuperSynth.DetectorMaxXY = Math.Max(Frm_SuperSynth.DetectorMaxXY, ge_Coax.Get_MaxXY());
             Frm_SuperSynth.DetectorMinZ = Math.Min(Frm_SuperSynth.DetectorMinZ, ge_Coax.Get_MinZ());
 
-            string val2;
-            CellDefinitionCards = val2 = ge_Coax.Get_CellDefinitionCards();
-            Frm_SuperSynth.DetectorCellDefinitionCards = val2;
-            ExclusionString = val2 = ge_Coax.Get_ExclusionString();
-            Frm_SuperSynth.DetectorExclusionCards = val2;
-            SurfaceDefinitionCards = val2 = ge_Coax.Get_SurfaceDefinitionCards();
-            Frm_SuperSynth.DetectorSurfaceDefinitionCards = val2;
-            Material_List = val2 = ge_Coax.Get_Material_List();
-            Frm_SuperSynth.DetectorMaterialCards = val2;
+            Frm_SuperSynth.DetectorCellDefinitionCards = ge_Coax.Get_CellDefinitionCards();
+            Frm_SuperSynth.DetectorExclusionCards = ge_Coax.Get_ExclusionString();
+            Frm_SuperSynth.DetectorSurfaceDefinitionCards = ge_Coax.Get_SurfaceDefinitionCards();
+            Frm_SuperSynth.DetectorMaterialCards = ge_Coax.Get_Material_List();
             Frm_SuperSynth.DetectorTallyCards = ge_Coax.Get_Tally_String(ch);
-
-            // The library window is shown modeless, so it is disposed here with this form; only
-            // the last one opened is tracked.
-            if (frmMaterialLibrary != null) frmMaterialLibrary.Dispose();
         }
 
         private void Txt_Integer_KeyPress(object sender, KeyPressEventArgs e)

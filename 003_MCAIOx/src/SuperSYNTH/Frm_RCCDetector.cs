@@ -136,16 +136,20 @@ namespace SuperSYNTH
 			// Option2 or Option3 silently disables that branch.
 			string name = ((RadioButton) sender).Name;
 
+			// The button being unchecked fires too; only the checked one acts.
+			if (!((RadioButton) sender).Checked)
+				return;
+
 			switch (name)
 			{
 				case "Option1": // Ge coaxial detector
+					// This dialog is closed before the other detector dialog opens. Close still
+					// raises FormClosing, so this dialog's cards are built before the switch; a
+					// refused close keeps this dialog and its kind.
+					if (!Frm_SuperSynth.CloseForSwitch(this, Option2))
+						break;
 					Frm_SuperSynth.SensorType = 0; // Ge coaxial detector
 					dialog0 = new Frm_GeCoax();
-					// This dialog is hidden and closed before the other detector dialog opens.
-					// Close still raises FormClosing, so this dialog's cards are built before the
-					// switch.
-					Visible = false;
-					Close();
 					dialog0.ShowDialog();
 					dialog0.Dispose();
 					break;
@@ -154,10 +158,10 @@ namespace SuperSYNTH
 					break;
 
 				case "Option3": // Box detector
+					if (!Frm_SuperSynth.CloseForSwitch(this, Option2))
+						break;
 					Frm_SuperSynth.SensorType = 2; // Box detector
 					dialog2 = new Frm_BoxDetector();
-					Visible = false;
-					Close();
 					dialog2.ShowDialog();
 					dialog2.Dispose();
 					break;
@@ -305,6 +309,12 @@ namespace SuperSYNTH
 			StreamWriter streamWriter;
 			SaveFileDialog saveFileDialog1 = new SaveFileDialog();
 
+			// The file holds what the fields show; a field that fails to parse stops the save.
+			System.ComponentModel.CancelEventArgs parsed = new System.ComponentModel.CancelEventArgs();
+			ParseFields(parsed);
+			if (parsed.Cancel)
+				return;
+
 			saveFileDialog1.Title = "Save a RCC sensor parameter file";
 			saveFileDialog1.DefaultExt = ".rcc";
 			saveFileDialog1.InitialDirectory = Frm_SuperSynth.AppDataPath;
@@ -318,11 +328,11 @@ namespace SuperSYNTH
 				{
 					streamWriter.WriteLine("Description: " + Description);
 					streamWriter.WriteLine("Material: " + SensorMaterial);
-					// Sizes are written with two decimals. A dead layer thinner than 0.005 cm
-					// therefore saves as 0.00, even though the form shows it with three decimals.
+					// Sizes are written with two decimals, the dead layer with the three this form
+					// shows it with.
 					streamWriter.WriteLine("Diameter_cm: " + SensorDiameter.ToString("0.00"));
 					streamWriter.WriteLine("Length_cm: " + SensorLength.ToString("0.00"));
-					streamWriter.WriteLine("DeadLayer: " + DeadLayer.ToString("0.00"));
+					streamWriter.WriteLine("DeadLayer: " + DeadLayer.ToString("0.000"));
 					streamWriter.WriteLine("End_Cap_Material: " + EndCapMaterial.ToString());
 					streamWriter.WriteLine("End_Cap_Thickness_cm: " + EndCapThickness.ToString("0.00"));
 					streamWriter.WriteLine("End_Cap_Spacing_cm: " + EndCapSpacing.ToString("0.00"));
@@ -457,14 +467,13 @@ namespace SuperSYNTH
 				return;
 			}
 
-			// The library's object is assigned by reference, not copied. Later edits to it through
-			// the library also change this detector's material.
+			// Each part gets a copy of its own, as the cards number each part's material.
 			if (btn_Sensor.Checked)
-				specialSensorMaterial = Frm_MaterialLibrary.SelectedMaterial;
+				specialSensorMaterial = Frm_MaterialLibrary.SelectedMaterial.Copy();
 			else if (btn_EndCap.Checked)
-				specialEndCapMaterial = Frm_MaterialLibrary.SelectedMaterial;
+				specialEndCapMaterial = Frm_MaterialLibrary.SelectedMaterial.Copy();
 			else if (btn_EndCapWindow.Checked)
-				specialEndCapWindowMaterial = Frm_MaterialLibrary.SelectedMaterial;
+				specialEndCapWindowMaterial = Frm_MaterialLibrary.SelectedMaterial.Copy();
 
 			Frm_RCCDetector_Load(sender, e);
 		}
@@ -778,13 +787,31 @@ namespace SuperSYNTH
 
 		private void Frm_RCCDetector_FormClosing(System.Object sender, System.Windows.Forms.FormClosingEventArgs e)
 		{
-			CRCC_Detector Det;
-			string s;
+			// Setting e.Cancel keeps the dialog open; the cards are built only when every field
+			// parsed.
+			ParseFields(e);
+			if (e.Cancel)
+				return;
+
+			BuildCards();
+			CellDefinitionCards = Frm_SuperSynth.DetectorCellDefinitionCards;
+			ExclusionString = Frm_SuperSynth.DetectorExclusionCards;
+			SurfaceDefinitionCards = Frm_SuperSynth.DetectorSurfaceDefinitionCards;
+			Material_List = Frm_SuperSynth.DetectorMaterialCards;
+
+			if (frmMaterialLibrary != null)
+				frmMaterialLibrary.Dispose();
+		}
+
+		/// <summary>
+		/// Reads the fields into the static values. Every field is checked even after a failure,
+		/// so all parse errors are reported together; a failed field keeps its value and sets
+		/// e.Cancel.
+		/// </summary>
+		private void ParseFields(System.ComponentModel.CancelEventArgs e)
+		{
 			float Value = 0;
 
-			// Every field is checked even after a failure, so all parse errors are reported
-			// together. Setting e.Cancel keeps the dialog open, but the cards below are still
-			// generated from the previous values.
 			if (float.TryParse(txt_Diameter.Text, out Value))
 				SensorDiameter = Value;
 			else
@@ -832,8 +859,15 @@ namespace SuperSYNTH
 				MessageBox.Show("Error parsing Window Thickness", "Invalid data entry");
 				e.Cancel = true;
 			}
+		}
 
-			Det = new CRCC_Detector();
+		/// <summary>
+		/// Builds the RCC model from the static values and stores its cards and extents in
+		/// Frm_SuperSynth, for the MCNP input deck.
+		/// </summary>
+		public static void BuildCards()
+		{
+			CRCC_Detector Det = new CRCC_Detector();
 			Det.Set_SensorMaterial(SensorMaterial);
 			if (SensorMaterial == "User Defined")
 				Det.Set_UserSensorMaterial(specialSensorMaterial);
@@ -858,18 +892,11 @@ namespace SuperSYNTH
 			// across repeated closings.
 			Frm_SuperSynth.DetectorMaxXY = Math.Max(Frm_SuperSynth.DetectorMaxXY, Det.Get_MaxXY());
 			Frm_SuperSynth.DetectorMinZ = Math.Min(Frm_SuperSynth.DetectorMinZ, Det.Get_MinZ());
-			CellDefinitionCards = s = Det.Get_CellDefinitionCards();
-			Frm_SuperSynth.DetectorCellDefinitionCards = s;
-			ExclusionString = s = Det.Get_ExclusionString();
-			Frm_SuperSynth.DetectorExclusionCards = s;
-			SurfaceDefinitionCards = s = Det.Get_SurfaceDefinitionCards();
-			Frm_SuperSynth.DetectorSurfaceDefinitionCards = s;
-			Material_List = s = Det.Get_Material_List();
-			Frm_SuperSynth.DetectorMaterialCards = s;
+			Frm_SuperSynth.DetectorCellDefinitionCards = Det.Get_CellDefinitionCards();
+			Frm_SuperSynth.DetectorExclusionCards = Det.Get_ExclusionString();
+			Frm_SuperSynth.DetectorSurfaceDefinitionCards = Det.Get_SurfaceDefinitionCards();
+			Frm_SuperSynth.DetectorMaterialCards = Det.Get_Material_List();
 			Frm_SuperSynth.DetectorTallyCards = Det.Get_Tally_String(GEB_Str);
-
-			if (frmMaterialLibrary != null)
-				frmMaterialLibrary.Dispose();
 		}
 
 		private void Txt_Integer_KeyPress(System.Object sender, System.Windows.Forms.KeyPressEventArgs e)

@@ -63,6 +63,23 @@ namespace SuperSYNTH
         }
 
         /// <summary>
+        /// Closes a detector dialog before another one opens; false, with the dialog still shown
+        /// and its own kind checked again, when a field that failed to parse refused the close. A
+        /// closed modal dialog is hidden at once or has a DialogResult.
+        /// </summary>
+        public static bool CloseForSwitch(Form dialog, RadioButton ownKind)
+        {
+            dialog.Close();
+            if (dialog.Visible && dialog.DialogResult == DialogResult.None)
+            {
+                ownKind.Checked = true;
+                return false;
+            }
+            dialog.Visible = false;
+            return true;
+        }
+
+        /// <summary>
         /// The settings folder is "Sample Instruments Ltd/product" under the user's application
         /// data, made when missing; its product.ini is INI's default file, and reading it sets
         /// every default first.
@@ -106,6 +123,13 @@ namespace SuperSYNTH
         public static string Get_MCNP_InputDeck()
         {
             string CRLF = Environment.NewLine;
+            // The detector that the settings describe, whether or not its dialog was opened.
+            switch (SensorType)
+            {
+                case 0: Frm_GeCoax.BuildCards(); break;
+                case 1: Frm_RCCDetector.BuildCards(); break;
+                case 2: Frm_BoxDetector.BuildCards(); break;
+            }
             CSource source = Get_Source();
             float maxXY = Math.Max(DetectorMaxXY, Math.Max(AbsorberUtils.AbsorberMaxXY(), source.Get_MaxXY()));
             float minZ = Math.Min(DetectorMinZ, Math.Min(AbsorberUtils.AbsorberMinZ(), source.Get_MinZ()));

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using MCAIOx;
 using SuperSYNTH;
@@ -109,6 +110,7 @@ namespace SuperSYNTH.Tests
             Frm_SourceGeometry.Geometry = 2;
             Frm_SourceGeometry.Distance = 7.5f;
             Frm_CountParam.Channels = 1024;
+            Frm_SuperSynth.TestHistories = 3000000000;
             Frm_Environment.OuterWallMaterial.Set_Thickness(9f);
             Frm_Spectrum.Integer_Data_Option = true;
             Spectrum_IO.SpectrumPath = dir;
@@ -126,6 +128,7 @@ namespace SuperSYNTH.Tests
             Assert.Equal("NaI", Frm_RCCDetector.SensorMaterial);
             Assert.Equal(7.5f, Frm_SourceGeometry.Distance);
             Assert.Equal(1024, Frm_CountParam.Channels);
+            Assert.Equal(3000000000, Frm_SuperSynth.TestHistories);
             Assert.Equal(9f, Frm_Environment.OuterWallMaterial.Get_Thickness());
             Assert.True(Frm_Spectrum.Integer_Data_Option);
             Assert.Equal(dir, Spectrum_IO.SpectrumPath);
@@ -189,6 +192,12 @@ namespace SuperSYNTH.Tests
             Assert.Contains("  711  3  pz", blocks[1]);
             Assert.Contains(" 9000  rpp", blocks[1]);
             Assert.StartsWith("mode p", blocks[2]);
+            // Each transformation that a surface card names has its tr card.
+            string[] named = Regex.Matches(blocks[1], @"^\s*\d+\s+(\d+)\s+[a-z]", RegexOptions.Multiline)
+                .Cast<Match>().Select(m => m.Groups[1].Value).Distinct().ToArray();
+            Assert.Equal(new[] { "1", "2", "3" }, named);
+            foreach (string n in named)
+                Assert.Contains(Environment.NewLine + "tr" + n + " 0 0 0" + Environment.NewLine, blocks[2]);
             Assert.Contains("m606", blocks[2]);
             Assert.Contains("m710", blocks[2]);
             Assert.Contains("sdef", blocks[2]);

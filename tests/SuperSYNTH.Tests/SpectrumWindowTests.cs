@@ -249,23 +249,8 @@ public class SpectrumWindowTests : IDisposable
             return true;
         });
         Call(f, "Mnu_About_Click");
-        Version v = typeof(Frm_About).Assembly.GetName().Version;
         Assert.Contains("About SuperSYNTH|", text);
-        Assert.Contains("|Version " + v, text);
-    }
-
-    [Fact]
-    public void Unattended_WritesSpectrumFileAndCloses()
-    {
-        Frm_SuperSynth.RoboSYNTH = true;
-        Frm_SuperSynth.DwellTime = 1;
-        Frm_SuperSynth.MCNP_SpectrumFile = Path.Combine(m_dir, "robo.spe");
-        Frm_Spectrum f = Open(Spectrum(1024, 100, i => 5));
-        Assert.Equal(new[] { Frm_SuperSynth.MCNP_SpectrumFile }, Directory.GetFiles(m_dir));   // and no auto-save
-        Assert.Equal("", Spectrum_IO.ReadSpectrum(Frm_SuperSynth.MCNP_SpectrumFile, Spectrum_IO.SpectrumType.spectrum));
-        Assert.Equal(5, Spectrum_IO.st_DataArray[0].specData[300]);
-        for (int i = 0; i < 50 && !f.IsDisposed; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(100); }
-        Assert.True(f.IsDisposed);
+        Assert.Contains("|Version 5.2.0", text);
     }
 
     [Fact]

@@ -157,6 +157,9 @@ namespace SuperSYNTH
             sb.Append(CRLF);
 
             sb.Append("mode p" + CRLF);
+            // The transformations that the detector's (1), the source's (2) and the absorbers' (3)
+            // surface cards name; none moves or turns its part.
+            sb.Append("tr1 0 0 0" + CRLF + "tr2 0 0 0" + CRLF + "tr3 0 0 0" + CRLF);
             sb.Append(DetectorMaterialCards);
             sb.Append(source.Get_Material_List());
             sb.Append(AbsorberUtils.AbsorberMaterial_List());

@@ -229,7 +229,8 @@ namespace SuperSYNTH
 			Frm_Spectrum.Integer_Data_Option = false;
 			Frm_Spectrum.AutoSaveSpectra = true;
 			Frm_Spectrum.SpectrumViewer_Path = "D:\\SpectrumViewer";
-			Frm_SuperSynth.MCNP_PathName = "C:\\MCNP\\";
+			// The settings folder, which the program has made; file names are appended to it.
+			Frm_SuperSynth.MCNP_PathName = Frm_SuperSynth.AppDataPath + System.IO.Path.DirectorySeparatorChar;
 			Spectrum_IO.SpectrumPath = Frm_SuperSynth.MCNP_PathName;
 			Spectrum_IO.BackgroundPath = Frm_SuperSynth.MCNP_PathName;
 			Spectrum_IO.ReferencePath = Frm_SuperSynth.MCNP_PathName;
@@ -268,7 +269,7 @@ namespace SuperSYNTH
 								break;
 							case "test_histories":
                                 Frm_SuperSynth.TestHistories = 
-									System.Convert.ToInt32(v);
+									System.Convert.ToInt64(v);
 								break;
 							case "time_threshold":
                                 Frm_SuperSynth.TimeThreshold =

@@ -70,8 +70,9 @@ namespace SuperSYNTH.Tests
                 "Sensor_Type=1", @"MCNP_Path=C:\MCNP5\", "Test_Histories=2000000", "Time_Threshold=7.5", "big_integers=False",
                 "Distance=12.50", "Mass=2.500",
                 "Material=Water, 1.05, 2, 1 0 2 $ Hydrogen, 8 0 1 $ Oxygen, ",
-                "View_Diagnostics=False", @"Data_Library=C:\SuperSYNTH\nuclides.db", "n_Terms=2",
-                "Term_0=60 Cobalt 1.0 uCi", "Term_1=137 Cesium 2.5 uCi",
+                "View_Diagnostics=False", "Data_Library=NuDat 2.6 [10-21-16].db", "n_Terms=2",
+                "Term_0=3.700E+04d\t270060\tFalse\t1s\t60 Cobalt                       , 27",
+                "Term_1=9.250E+04d\t550137\tFalse\t1s\t137 Cesium                       , 55",
                 "n_Absorbers=2",
                 "Absorber_1=DISK, 5, 5, 0.2, 1.5, False, Lead, 11.35, 1, 82 0 1 $ Lead, ",
                 "Absorber_2=SHELL, 16, 20, 0.3, 0, False, Steel, 7.9, 2, 26 0 0.98 $ Iron, 6 0 0.02 $ Carbon, ",
@@ -95,8 +96,31 @@ namespace SuperSYNTH.Tests
 
             string[] lines = Convert(Sample, second);
 
-            Assert.Contains("Term_0=241 Americium 1.0 uCi", lines);
+            Assert.Contains("Term_0=3.700E+04d\t270060\tFalse\t1s\t241 Americium                       , 27", lines);
             Assert.Contains("Absorber_1=DISK, 5, 5, 0.2, 1.5, False, Tungsten, 11.35, 1, 82 0 1 $ Lead, ", lines);
+        }
+
+        [Fact]
+        public void Open_AfterAFailedRead_HidesSave()
+        {
+            string bad = Path.Combine(dir, "bad.prj");
+            File.WriteAllText(bad, File.ReadAllText(Sample).Replace("Channels=8192", "Channels=16k"));
+            Type form1 = Assembly.Load("VB_Prj_Converter").GetType("VB_Prj_Converter.Form1");
+            using (Form form = (Form)Activator.CreateInstance(form1))
+            {
+                form.Show();
+                ToolStripMenuItem open = (ToolStripMenuItem)form1.GetField("mnu_FileOpen", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                ToolStripMenuItem save = (ToolStripMenuItem)form1.GetField("mnu_FileSave", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                DetectorTests.ClickWithFile(open, Sample);
+                Assert.True(save.Available);
+
+                string error = null;
+                DetectorTests.WhenShown("MessageBoxForm", d => { error = d.Text; d.Close(); },
+                    () => DetectorTests.ClickWithFile(open, bad));
+
+                Assert.Equal("Error Reading and Parsing Input File", error);
+                Assert.False(save.Available);
+            }
         }
 
         [Fact]

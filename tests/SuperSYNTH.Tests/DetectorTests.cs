@@ -49,7 +49,7 @@ namespace SuperSYNTH.Tests
         /// <summary>
         /// Runs action; when a window of the named type shows meanwhile, drive gets it.
         /// </summary>
-        private static void WhenShown(string typeName, Action<Form> drive, Action action)
+        internal static void WhenShown(string typeName, Action<Form> drive, Action action)
         {
             Timer timer = new Timer() { Interval = 200 };
             timer.Tick += (s, e) =>
@@ -68,7 +68,7 @@ namespace SuperSYNTH.Tests
         /// <summary>
         /// Clicks a menu item that asks for a file, and answers with path.
         /// </summary>
-        private static void ClickWithFile(ToolStripMenuItem item, string path)
+        internal static void ClickWithFile(ToolStripMenuItem item, string path)
         {
             WhenShown("DialogForm", d =>
             {

@@ -47,9 +47,10 @@ namespace SuperSYNTH.Tests
         }
 
         /// <summary>
-        /// Clicks a menu item and closes every window it opens; returns their type names.
+        /// Clicks a menu item and closes every window it opens, after look has seen it; returns
+        /// their type names.
         /// </summary>
-        private List<string> ClickAndClose(ToolStripMenuItem item)
+        private List<string> ClickAndClose(ToolStripMenuItem item, Action<Form> look = null)
         {
             List<string> seen = new List<string>();
             Timer timer = new Timer() { Interval = 300 };
@@ -58,6 +59,7 @@ namespace SuperSYNTH.Tests
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList())
                 {
                     seen.Add(f.GetType().Name);
+                    if (!f.IsDisposed) look?.Invoke(f);
                     f.Close();
                 }
             };
@@ -165,6 +167,10 @@ namespace SuperSYNTH.Tests
             Assert.Equal("Polyvinyltoluene", Frm_RCCDetector.specialSensorMaterial.Get_Name());
             Assert.Equal(12.5f, Frm_SourceGeometry.Distance);
             Assert.Equal(2, Frm_Source.sourceTerms.Count);
+            List<string> shown = new List<string>();
+            ClickAndClose(Menu("Setup", "Source"), f => shown.AddRange(((Frm_Source)f).lvw_Terms.Items.Cast<ListViewItem>()
+                .Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text)))));
+            Assert.Equal(new[] { "3.700E+04d|270060|False|1s|60 Cobalt|27", "9.250E+04d|550137|False|1s|137 Cesium|55" }, shown);
             Assert.Equal(8192, Frm_CountParam.Channels);
             Assert.Equal(30f, Frm_Environment.OuterFloorMaterial.Get_Thickness());
             Assert.Equal(3, Spectrum_IO.InputFileFilterIndex);

@@ -19,11 +19,8 @@ namespace SuperSYNTH.Tests
             for (int i = 0; i < st.nChannels; i++) st.specData[i] = 1 + (i * 37) % 500;   // no zeros: WriteSpectrum turns them into logDisplayOffset
             st.fLiveTime = 100.5f;
             st.fRealTime = 102.5f;
+            // no sample or calibration times, as in a spectrum read from .spe
             st.stAcqStartTime = C_Time.DateTimeToC_Time(new DateTime(2020, 3, 15, 14, 5, 9));
-            st.stSampleStartTime = st.stAcqStartTime;
-            st.stSampleStopTime = C_Time.DateTimeToC_Time(new DateTime(2020, 3, 15, 15, 0, 0));
-            st.stEnergyCalTime = st.stAcqStartTime;
-            st.stEffCalTime = st.stAcqStartTime;
             st.fEZero = 2f;
             st.fEGain = 0.5f;
             st.szSampleType = "";     // .pcf/.asc take the first letter of it
@@ -59,6 +56,7 @@ namespace SuperSYNTH.Tests
             Assert.NotSame(st, rd);
             AssertSameSpectrum(st, rd);
             if (ext == ".phd") Assert.Equal("SAMPLEPHD", rd.IMS2DataType);   // from the BEGIN IMS2.0 block
+            if (ext == ".phd") Assert.Equal(0, rd.stSampleStartTime.Year + rd.stSampleStopTime.Year + rd.stEffCalTime.Year);   // unset, as written
 
             // what was read writes again (the program saves spectra it opened)
             Assert.Equal("", Spectrum_IO.WriteSpectrum(file, ref rd));

@@ -94,14 +94,8 @@ namespace MCAIOx
                             {// === Collection records
                                 s = sr.ReadLine();
                                 parsedString = s.Split(new char[1] {' ' }, StringSplitOptions.RemoveEmptyEntries);
-                                var dt1 = parsedString[0].Split(new char[] { '/', ' ', ':' }, StringSplitOptions.RemoveEmptyEntries);
-                                var dt2 = parsedString[1].Split(new char[] { '/', ' ', ':', '.' }, StringSplitOptions.RemoveEmptyEntries);
-                                DateTime n1 = new DateTime(Convert.ToInt32(dt1[0]), Convert.ToInt32(dt1[1]), Convert.ToInt32(dt1[2]), Convert.ToInt32(dt2[0]), Convert.ToInt32(dt2[1]), Convert.ToInt32(dt2[2]));
-                                Spectrum_IO.st_DataArray[n].stSampleStartTime = C_Time.DateTimeToC_Time(n1);
-                                var dt3 = parsedString[2].Split(new char[] { '/', ' ', ':' }, StringSplitOptions.RemoveEmptyEntries);
-                                var dt4 = parsedString[3].Split(new char[] { '/', ' ', ':', '.' }, StringSplitOptions.RemoveEmptyEntries);
-                                DateTime n2 = new DateTime(Convert.ToInt32(dt3[0]), Convert.ToInt32(dt3[1]), Convert.ToInt32(dt3[2]), Convert.ToInt32(dt4[0]), Convert.ToInt32(dt4[1]), Convert.ToInt32(dt4[2]));
-                                Spectrum_IO.st_DataArray[n].stSampleStopTime = C_Time.DateTimeToC_Time(n2);
+                                Spectrum_IO.st_DataArray[n].stSampleStartTime = ReadTime(parsedString[0], parsedString[1]);
+                                Spectrum_IO.st_DataArray[n].stSampleStopTime = ReadTime(parsedString[2], parsedString[3]);
                                 Spectrum_IO.st_DataArray[n].fSampleWeight = Convert.ToSingle(parsedString[4]);
                                 Spectrum_IO.st_DataArray[n].szSampleUnits = "Standard Cubic Meters";
                                 break;
@@ -114,10 +108,7 @@ namespace MCAIOx
                             {   // === Acquisition records
                                 s = sr.ReadLine();
                                 parsedString = s.Split(new char[1] {' ' }, StringSplitOptions.RemoveEmptyEntries);
-                                var dt1 = parsedString[0].Split(new char[] { '/', ' ', ':' }, StringSplitOptions.RemoveEmptyEntries);
-                                var dt2 = parsedString[1].Split(new char[] { '/', ' ', ':', '.' }, StringSplitOptions.RemoveEmptyEntries);
-                                DateTime n1 = new DateTime(Convert.ToInt32(dt1[0]), Convert.ToInt32(dt1[1]), Convert.ToInt32(dt1[2]), Convert.ToInt32(dt2[0]), Convert.ToInt32(dt2[1]), Convert.ToInt32(dt2[2]));
-                                Spectrum_IO.st_DataArray[n].stAcqStartTime = C_Time.DateTimeToC_Time(n1);
+                                Spectrum_IO.st_DataArray[n].stAcqStartTime = ReadTime(parsedString[0], parsedString[1]);
                                 string s1 = parsedString[2];
                                 Spectrum_IO.st_DataArray[n].fRealTime = Convert.ToSingle(s1);
                                 string s2 = parsedString[3];
@@ -128,11 +119,8 @@ namespace MCAIOx
                             {   // === Calibration coefficients
                                 s = sr.ReadLine();
                                 parsedString = s.Split(new char[1] {' ' }, StringSplitOptions.RemoveEmptyEntries);
-                                var dt1 = parsedString[0].Split(new char[] { '/', ' ', ':' }, StringSplitOptions.RemoveEmptyEntries);
-                                var dt2 = parsedString[1].Split(new char[] { '/', ' ', ':', '.' }, StringSplitOptions.RemoveEmptyEntries);
-                                DateTime n1 = new DateTime(Convert.ToInt32(dt1[0]), Convert.ToInt32(dt1[1]), Convert.ToInt32(dt1[2]), Convert.ToInt32(dt2[0]), Convert.ToInt32(dt2[1]), Convert.ToInt32(dt2[2]));
-                                Spectrum_IO.st_DataArray[n].stEffCalTime = C_Time.DateTimeToC_Time(n1);
-                                Spectrum_IO.st_DataArray[n].stEnergyCalTime = C_Time.DateTimeToC_Time(n1);
+                                Spectrum_IO.st_DataArray[n].stEffCalTime = ReadTime(parsedString[0], parsedString[1]);
+                                Spectrum_IO.st_DataArray[n].stEnergyCalTime = ReadTime(parsedString[0], parsedString[1]);
                                 break;
                             }
                             else if (parsedString[0] == "#G_ENERGY" || parsedString[0] == "#ENERGY")
@@ -349,6 +337,20 @@ namespace MCAIOx
                 return false;
             }
             return true;
+        }
+
+        /// <summary>
+        /// A record's time from its date ("yyyy/MM/dd") and time ("HH:mm:ss", maybe with a
+        /// fraction). Write gives a time that is not set as 0000/00/00, which reads back as not set.
+        /// </summary>
+        private static C_Time ReadTime(string date, string time)
+        {
+            var dt1 = date.Split(new char[] { '/', ' ', ':' }, StringSplitOptions.RemoveEmptyEntries);
+            var dt2 = time.Split(new char[] { '/', ' ', ':', '.' }, StringSplitOptions.RemoveEmptyEntries);
+            if (Convert.ToInt32(dt1[0]) == 0)
+                return new C_Time();
+            DateTime n1 = new DateTime(Convert.ToInt32(dt1[0]), Convert.ToInt32(dt1[1]), Convert.ToInt32(dt1[2]), Convert.ToInt32(dt2[0]), Convert.ToInt32(dt2[1]), Convert.ToInt32(dt2[2]));
+            return C_Time.DateTimeToC_Time(n1);
         }
 
         public static bool Write(string fileName, ref ST_DATA st_Data)

@@ -689,6 +689,7 @@ namespace VB_Prj_Converter
                 else
                 {
                     badInputStatus.Visible = true;
+                    mnu_FileSave.Visible = false;
                     MessageBox.Show(ErrorMessage,
                     "Error Reading and Parsing Input File",
                     MessageBoxButtons.OK,

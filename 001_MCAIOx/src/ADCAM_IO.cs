@@ -26,7 +26,11 @@ namespace MCAIOx
                 using (BinaryReader br = new BinaryReader(File.Open(fileName, FileMode.Open, FileAccess.Read)))
                 {
                     br.BaseStream.Seek(0, SeekOrigin.Begin);
-                    ADCAM_HEADER.ReadHeader(br, ref aH);
+                    if (!ADCAM_HEADER.ReadHeader(br, ref aH))
+                    {
+                        message = "Unable to read file header";
+                        return false;
+                    }
                     // Builds the time and date text as HHMM, then SS, a space, and the 8-character
                     // date. ParseAdcamDate relies on these offsets.
                     string sTemp = Utils.ByteArrayToString(aH.time, 4) + Utils.ByteArrayToString(aH.secnds, 2) + " " + Utils.ByteArrayToString(aH.date, 8);

@@ -29,7 +29,11 @@ namespace MCAIOx
                 {
                     adcamFile.BaseStream.Seek(0, SeekOrigin.Begin);
 
-                    ADCAM_HEADER.ReadHeader(adcamFile, ref _ADCAM_HEADER);
+                    if (!ADCAM_HEADER.ReadHeader(adcamFile, ref _ADCAM_HEADER))
+                    {
+                        message = "Unable to read file header";
+                        return false;
+                    }
 
                     // Builds "HHMMSS DDMonYY" plus an optional century digit, for ParseAdcamDate
                     // to cut by position.

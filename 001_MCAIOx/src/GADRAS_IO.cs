@@ -150,8 +150,8 @@ namespace MCAIOx
         }
 
         /// <summary>
-        /// The channel count in the first line, and in each record's time line, comes from record 0
-        /// for every record, but each record's data length comes from its own nChannels.
+        /// The channel count in the first line comes from record 0, while each record's time line
+        /// and data length come from its own nChannels.
         /// </summary>
         internal static bool WriteASC(string fileName)
         {
@@ -179,11 +179,11 @@ namespace MCAIOx
                             st_tmp.stAcqStartTime.Year.ToString("0000") + " " + st_tmp.stAcqStartTime.Hour.ToString("00") + ":" +
                             st_tmp.stAcqStartTime.Minute.ToString("00") + ":" + st_tmp.stAcqStartTime.Second.ToString("00") + ".00";
                         sw.WriteLine(szTmp);
-                        szTmp = st_tmp.fLiveTime.ToString("0.00") + " " + st_tmp.fRealTime.ToString("0.00") + " " + nChansToWrite.ToString();
+                        szTmp = st_tmp.fLiveTime.ToString("0.00") + " " + st_tmp.fRealTime.ToString("0.00") + " " + st_tmp.nChannels.ToString();
                         sw.WriteLine(szTmp);
                         // The calibration sits at fields 3 to 5 among zero placeholders, matching
                         // the positions ReadASC parses.
-                        szTmp = "0 0 0 " + st_tmp.fEZero.ToString("0.00 ") + st_tmp.fEGain.ToString("0.00 ") + st_tmp.fEQuad.ToString("0.00 ") + "0 0 0 0";
+                        szTmp = "0 0 0 " + st_tmp.fEZero.ToString("R") + " " + st_tmp.fEGain.ToString("R") + " " + st_tmp.fEQuad.ToString("R") + " 0 0 0 0";
                         sw.WriteLine(szTmp);
 
                         int ii = 0;

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Diagnostics;
+using System.Globalization;
 
 namespace MCAIOx {
     /// <summary>
@@ -124,9 +125,9 @@ namespace MCAIOx {
                                                        Utils.BCDtoBin(header.Second).ToString("0");
                         Spectrum_IO.st_DataArray[calcspec].szSampleType = Convert.ToString(header.RecType);
                         
-                        // DateTime.Parse uses the current culture. A month/day order the culture
-                        // does not expect can misread the date or throw.
-                        DateTime reading = DateTime.Parse(lastReadingTimeString);
+                        // DateTime.Parse uses the invariant culture, which expects the month/day
+                        // order built above.
+                        DateTime reading = DateTime.Parse(lastReadingTimeString, CultureInfo.InvariantCulture);
                         Spectrum_IO.st_DataArray[calcspec].stAcqStartTime = C_Time.DateTimeToC_Time(reading);
 
                     }

@@ -317,7 +317,7 @@ namespace MCAIOx
                         s[1] = st_Data.fFWSlope.ToString("0.000000E+00").PadLeft(14);
                         s[2] = st_Data.fFWQuad.ToString("0.000000E+00").PadLeft(14);
                         s[3] = st_Data.fFWCubic.ToString("0.000000E+00").PadLeft(14);
-                        s[4] = st_Data.fFWPower.ToString("0.00").PadLeft(14);
+                        s[4] = st_Data.fFWPower.ToString("0.00").PadLeft(4);
                     }
                     else        // FWHM data - convert to polynomial curve
                     {

@@ -210,12 +210,14 @@ namespace MCAIOx
                 INFORM_ACQ.ReadAcqRecord(binaryReader, ref acqpar_s);
                 // live/real time stored as an ascii string
                 string tmp = Utils.ByteArrayToString(acqpar_s.rtime, 10);
-                // Both ASCII times must parse as integers, or Convert.ToInt32 throws and the whole
-                // read fails with the file still open. The values parsed here are not used,
+                // Both ASCII times are parsed as integers, and a time that does not parse is taken
+                // as 0. The values parsed here are not used,
                 // because the stored times come from the header floats.
-                int iRealTime = Convert.ToInt32(tmp);
+                int iRealTime;
+                int.TryParse(tmp, out iRealTime);
                 tmp = Utils.ByteArrayToString(acqpar_s.ltime, 10);
-                int iLiveTime = Convert.ToInt32(tmp);
+                int iLiveTime;
+                int.TryParse(tmp, out iLiveTime);
                 // The stored real and live times come from the header fields rltmdt and lvtmdt,
                 // not from the ASCII strings in the acquisition record.
                 Spectrum_IO.st_DataArray[dataArrayIndex].fRealTime = head_s.rltmdt;

@@ -171,7 +171,7 @@ namespace MCAIOx
 				{
 					for (L = M; L <= NORDER; L++)
 					{
-						if (ARRAY[M, L] == 0.0)
+						if (L == NORDER && ARRAY[M, L] == 0.0)
 						{
 							//sort not made no non-zero entries in remainder 
 							//of column M
@@ -179,6 +179,9 @@ namespace MCAIOx
 							// Determinant=0.0
 							return 0.0;
 						}
+
+						if (ARRAY[M, L] == 0.0)
+							continue;
 
 						//  find a non-zero entry
 						//
@@ -192,6 +195,7 @@ namespace MCAIOx
 						}
 
 						DETERMt1 = -DETERMt1;
+						break;
 					}
 				}
 

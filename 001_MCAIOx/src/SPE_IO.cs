@@ -41,10 +41,11 @@ namespace MCAIOx
                  }
                 else if (spectrumType == Spectrum_IO.spectrumType.background)
                 {
-                    // Background and reference reads reuse the existing array and do not clear
-                    // their slot, so fields not present in this file keep values from an earlier
-                    // load.
+                    // A background read reuses the existing array but starts from a fresh slot.
+                    // A reference read does not clear its slot, so fields not present in that file
+                    // keep values from an earlier load.
                     arrayIndex = Spectrum_IO.BackgroundSpectrumIndex;
+                    Spectrum_IO.st_DataArray[arrayIndex] = new ST_DATA();
                 }
                 else if (spectrumType == Spectrum_IO.spectrumType.reference)
                 {

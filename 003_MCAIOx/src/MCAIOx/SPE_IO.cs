@@ -67,7 +67,12 @@ namespace MCAIOx
                         Spectrum_IO.st_DataArray[i] = new ST_DATA();
                 }
                 else if (spectrumType == Spectrum_IO.SpectrumType.background)
+                {
+                    // A background read starts from a fresh slot, so nothing of an earlier
+                    // background stays.
                     idx = Spectrum_IO.BackgroundSpectrumIndex;
+                    Spectrum_IO.st_DataArray[idx] = new ST_DATA();
+                }
                 else if (spectrumType == Spectrum_IO.SpectrumType.reference)
                     idx = Spectrum_IO.ReferenceSpectrumIndex;
 

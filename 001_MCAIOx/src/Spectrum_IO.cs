@@ -508,6 +508,14 @@ namespace MCAIOx {
                     sr.WriteLine("#g_Energy");
                     for (int i = 0; i < st_Data.nFWpts; i++)
                         sr.WriteLine(st_Data.fEnergy[i].ToString("0.00").PadRight(17) + st_Data.fCentroid[i].ToString("0.00").PadRight(17) + "0.0000");
+                    // With no stored points, emit points from the calibration coefficients.
+                    if (st_Data.nFWpts == 0 && st_Data.nChannels > 0)
+                        for (int i = 1; i <= 4; i++)
+                        {
+                            double ch = st_Data.nChannels * i / 4.0;
+                            double en = st_Data.fEZero + st_Data.fEGain * ch + st_Data.fEQuad * ch * ch;
+                            sr.WriteLine(en.ToString("0.00").PadRight(17) + ch.ToString("0.00").PadRight(17) + "0.0000");
+                        }
                     sr.WriteLine("#g_Resolution");
                     for (int i = 0; i < st_Data.nFWpts; i++)
                         sr.WriteLine(st_Data.fEnergy[i].ToString("0.00").PadRight(17) + st_Data.fFWHM[i].ToString("0.0000").PadRight(17) + "0.000000");

@@ -291,7 +291,7 @@ namespace MCAIOx
         fSlope = (float)(yData[nRight - 1] - yData[nRight]);
         fRightShift = (fMax - (float)yData[nRight]) / fSlope;
       }
-      return (nRight - fRightShift - (nLeft - fLeftShift));
+      return (nRight - fRightShift - (nLeft + fLeftShift));
     }
 
     public static float ChannelToEnergy(ST_DATA stData, float channel)

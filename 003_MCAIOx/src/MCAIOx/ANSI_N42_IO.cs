@@ -40,7 +40,12 @@ namespace MCAIOx
             XmlDocument doc = new XmlDocument();
             // With XmlResolver set to null, the load does not fetch external DTDs or entities.
             doc.XmlResolver = null;
-            doc.Load(fileName);
+            XmlReaderSettings settings = new XmlReaderSettings();
+            settings.IgnoreComments = true;
+            settings.DtdProcessing = DtdProcessing.Parse;
+            settings.XmlResolver = null;
+            using (XmlReader reader = XmlReader.Create(fileName, settings))
+                doc.Load(reader);
             XmlNode root = doc.DocumentElement;
 
             switch (root.Name)
@@ -153,9 +158,8 @@ namespace MCAIOx
             XmlElement child = (XmlElement)element.FirstChild;
             XmlElement lastchild = (XmlElement)element.LastChild;
             String infoName;
-            // Sibling walks here and below stop when a child has the same name as the last child.
-            // A repeated name therefore ends the walk early, and non-element nodes such as
-            // comments make the cast fail.
+            // Sibling walks here and below stop when they reach the last child node.
+            // Comments are dropped at load; other non-element nodes make the cast fail.
             while (true)
             {
                 if (child.Name == (n42Header + "RadInstrumentManufacturerName"))
@@ -164,7 +168,7 @@ namespace MCAIOx
                     infoName = child.InnerText;
                 else if (child.Name == (n42Header + "RadInstrumentClassCode"))
                     infoName = child.InnerText;
-                if (child.Name == lastchild.Name) break;
+                if (child == lastchild) break;
 
                 child = (XmlElement)child.NextSibling;
             }
@@ -210,7 +214,7 @@ namespace MCAIOx
                                     else if (grandchild.Name == (n42Header + "CharacteristicValueDataClassCode"))
                                         characteristic.ClassCode = grandchild.InnerText;
 
-                                    if (grandchild.Name == grandlastchild.Name)
+                                    if (grandchild == grandlastchild)
                                     {
                                         detector.characteristics.Add(characteristic);
                                         break;
@@ -219,11 +223,11 @@ namespace MCAIOx
                                 }
                             }
 
-                            if (subchild.Name == sublastchild.Name) break;
+                            if (subchild == sublastchild) break;
                             subchild = (XmlElement)subchild.NextSibling;
                         }
                     }
-                    if (child.Name == lastchild.Name)
+                    if (child == lastchild)
                     {
                         detectors.Add(detector);
                         break;
@@ -266,7 +270,7 @@ namespace MCAIOx
                     else if (child.Name == (n42Header + "FWHMValues"))
                         fwhmCal.FWHMs = child.InnerText;
 
-                    if (child.Name == lastchild.Name)
+                    if (child == lastchild)
                     {
                         // Coefficients are built only after both EnergyValues and FWHMValues have
                         // been read, because the walk ends on the last child.
@@ -310,7 +314,11 @@ namespace MCAIOx
                     }
                 }
                 if (skip)
+                {
+                    if (spectrumType != Spectrum_IO.SpectrumType.spectrum && SpectraToProcess < spNL.Count)
+                        SpectraToProcess++;
                     continue;
+                }
 
 
                 name = element.GetAttribute("id").Trim();
@@ -326,13 +334,13 @@ namespace MCAIOx
                         if (enCal.ID == energyCalibrationReference)
                         {
                             name = enCal.Coefficients;
-                            // An empty separator array splits on whitespace. At least three
-                            // coefficients are needed (offset, gain, quadratic).
+                            // An empty separator array splits on whitespace. A missing quadratic
+                            // coefficient is taken as zero.
                             string[] coefficients = name.Split(new Char[] { }, StringSplitOptions.RemoveEmptyEntries);
 
                             Spectrum_IO.st_DataArray[iSpectrum - nSkipped].fEZero = Convert.ToSingle(coefficients[0]);
                             Spectrum_IO.st_DataArray[iSpectrum - nSkipped].fEGain = Convert.ToSingle(coefficients[1]);
-                            Spectrum_IO.st_DataArray[iSpectrum - nSkipped].fEQuad = Convert.ToSingle(coefficients[2]);
+                            Spectrum_IO.st_DataArray[iSpectrum - nSkipped].fEQuad = (coefficients.Length > 2) ? Convert.ToSingle(coefficients[2]) : 0.0F;
                         }
                     }
                 }
@@ -369,9 +377,9 @@ namespace MCAIOx
                     message = "WARNING: NO CALIBRATION FOUND IN FILE!" + newLine + newLine + "Setting calibration range to 3000 keV";
                 }
             }
-            // The skipped count is subtracted even in background or reference mode, where
-            // nPrimarySpectra was not reset on this call.
-            Spectrum_IO.nPrimarySpectra -= nSkipped;
+            // The skipped count is subtracted only when the primary spectra were loaded on this call.
+            if (spectrumType == Spectrum_IO.SpectrumType.spectrum)
+                Spectrum_IO.nPrimarySpectra -= nSkipped;
 
             return true;
         }
@@ -379,8 +387,7 @@ namespace MCAIOx
         /// <summary>
         /// Reads times, channel data and location from the RadMeasurement or DerivedData element
         /// that encloses node. The walk climbs ancestors until it finds one of these and assumes
-        /// one exists. Every Spectrum child of that measurement is parsed into the same index, so
-        /// the last one wins.
+        /// one exists. Only the Spectrum child that is node itself is parsed into index.
         /// </summary>
         private static void Parse_N42_2012_SpectralData(XmlNode node, ref ST_DATA st_Data, String n42_Header, int index)
         {
@@ -416,7 +423,7 @@ namespace MCAIOx
                     float time = FParse_N42_Time(child.InnerText);
                     st_Data.fRealTime = (float)time;
                 }
-                else if (child.Name == (n42_Header + "Spectrum"))
+                else if (child.Name == (n42_Header + "Spectrum") && child == node)
                 {
                     XmlElement subchild = (XmlElement)child.FirstChild;
                     XmlElement sublastchild = (XmlElement)child.LastChild;
@@ -439,7 +446,7 @@ namespace MCAIOx
                             Parse_N42_Spectral_Data(subchild.InnerText, compression, index);
                         }
 
-                        if (subchild.Name == sublastchild.Name)
+                        if (subchild == sublastchild)
                             break;
                         subchild = (XmlElement)subchild.NextSibling;
                     }
@@ -477,7 +484,7 @@ namespace MCAIOx
                                             Convert.ToDouble(grandgrandchild.InnerText);
                                         else if (grandgrandchild.Name == (n42_Header + "ElevationAccuracyValue"))
                                             Convert.ToDouble(grandgrandchild.InnerText);
-                                        if (grandgrandchild.Name == grandgrandlastchild.Name)
+                                        if (grandgrandchild == grandgrandlastchild)
                                             break;
                                         grandgrandchild = (XmlElement)grandgrandchild.NextSibling;
                                     }
@@ -490,17 +497,17 @@ namespace MCAIOx
                                 {
                                     Convert.ToDouble(grandchild.InnerText);
                                 }
-                                if (grandchild.Name == grandlastchild.Name)
+                                if (grandchild == grandlastchild)
                                     break;
                                 grandchild = (XmlElement)grandchild.NextSibling;
                             }
                         }
-                        if (subchild.Name == sublastchild.Name)
+                        if (subchild == sublastchild)
                             break;
                         subchild = (XmlElement)subchild.NextSibling;
                     }
                 }
-                if (child.Name == lastchild.Name)
+                if (child == lastchild)
                     return;
                 child = (XmlElement)child.NextSibling;
             }
@@ -613,6 +620,8 @@ namespace MCAIOx
                     if ((name.ToLower() == "neutron") || (name.ToLower() == "gmtube"))
                     {
                         nSkipped++;
+                        if (spectrumType != Spectrum_IO.SpectrumType.spectrum && SpectraToProcess < spNL.Count)
+                            SpectraToProcess++;
                         continue;
                     };
                 };
@@ -683,7 +692,7 @@ namespace MCAIOx
                         compression = child.GetAttribute("Compression");
                         Parse_N42_Spectral_Data(child.InnerText, compression, iSpectrum - nSkipped);
                     }
-                    if (child.Name == lastchild.Name) break;
+                    if (child == lastchild) break;
 
                     child = (XmlElement)child.NextSibling;
                 }
@@ -697,7 +706,8 @@ namespace MCAIOx
                     message = "WARNING: NO CALIBRATION FOUND IN FILE!" + newLine + newLine + "Setting calibration range to 3000 keV";
                 }
             }
-            Spectrum_IO.nPrimarySpectra -= nSkipped;
+            if (spectrumType == Spectrum_IO.SpectrumType.spectrum)
+                Spectrum_IO.nPrimarySpectra -= nSkipped;
 
             return true;
         }
@@ -740,7 +750,7 @@ namespace MCAIOx
                             st_Data.szDetectorDesc = subchild.InnerText;
                         }
 
-                        if (subchild.Name == sublastchild.Name) break;
+                        if (subchild == sublastchild) break;
                         subchild = (XmlElement)subchild.NextSibling;
                     }
                 }
@@ -765,7 +775,7 @@ namespace MCAIOx
                             st_Data.fSampleWeight = Convert.ToSingle(subchild.InnerText);
                         }
 
-                        if (subchild.Name == sublastchild.Name) break;
+                        if (subchild == sublastchild) break;
                         subchild = (XmlElement)subchild.NextSibling;
                     }
                 }
@@ -787,7 +797,7 @@ namespace MCAIOx
                             st_Data.location.Elevation = Convert.ToDouble(coords[2]);
                         }
 
-                        if (subchild.Name == sublastchild.Name) break;
+                        if (subchild == sublastchild) break;
                         subchild = (XmlElement)subchild.NextSibling;
                     }
 
@@ -805,12 +815,12 @@ namespace MCAIOx
                                 st_Data.stAcqStartTime = ISO_8601_String_to_tmTime(subchild.InnerText);
                             };
                         }
-                        if (subchild.Name == sublastchild.Name) break;
+                        if (subchild == sublastchild) break;
                         subchild = (XmlElement)subchild.NextSibling;
                     }
                 }
 
-                if (child.Name == lastchild.Name) return;
+                if (child == lastchild) return;
                 child = (XmlElement)child.NextSibling;
             }
         }
@@ -1918,9 +1928,9 @@ namespace MCAIOx
         }
 
         /// <summary>
-        /// Converts "yyyy-MM-ddTHH:mm:ss[Z]" into C_Time by splitting on '-', ':' and spaces, so
-        /// six numeric fields are needed. Fractional seconds or a timezone offset can break the
-        /// split or the conversion. On any failure the result is year 1, January 1 at 12:00:00 and
+        /// Converts "yyyy-MM-ddTHH:mm:ss[Z]" into C_Time by splitting on '-', ':', '.', '+' and
+        /// spaces, so six numeric fields are needed. Fractional seconds and a timezone offset are
+        /// dropped. On any failure the result is year 1, January 1 at 12:00:00 and
         /// no exception reaches the caller.
         /// </summary>
         private static C_Time ISO_8601_String_to_tmTime(string s)
@@ -1939,7 +1949,7 @@ namespace MCAIOx
                     s = s.Replace("Z", " ");
                     canBeParsed = true;
                 }
-                value = s.Split(new Char[] { '-', ':', ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                value = s.Split(new Char[] { '-', ':', ' ', '.', '+' }, StringSplitOptions.RemoveEmptyEntries);
                 myDate = new DateTime(Convert.ToInt32(value[0]), Convert.ToInt32(value[1]), Convert.ToInt32(value[2]),
                         Convert.ToInt32(value[3]), Convert.ToInt32(value[4]), Convert.ToInt32(value[5]));
             }

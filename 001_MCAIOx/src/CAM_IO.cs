@@ -1040,14 +1040,8 @@ namespace MCAIOx
                             if (rc != spLib.S_OK)
                             {//0363
                                 eCode = SadStat(m_hDSC, rc);
+                                message += newLine + "ReadCAM-W- Error reading CAM_F_NCLPARENTRAT: 0x" + eCode.ToString("x").ToUpper();
                             }//0363
-                            else
-                            {//0364
-                                // This success branch replaces message with a bare newline, which
-                                // throws away every warning gathered so far. On failure nothing is
-                                // added, and valueAsFloat keeps its previous value.
-                                message = newLine;
-                            }//0364
                             myMessage.Append(valueAsFloat.ToString("0.0") + ", ");
 
                             Zstring10 = new byte[9];
@@ -1537,7 +1531,6 @@ namespace MCAIOx
             short pInfo;
             ushort pData;
             short SadRet;
-            double FRet;
 
             // A return code of -1 means the real error is held in the DSC and must be fetched with
             // SadGetStatus; any other nonzero code is folded into the returned value directly.
@@ -1546,17 +1539,12 @@ namespace MCAIOx
                 SadRet = Win32.SadGetStatus(m_hDSC, out eCode, out pInfo, out pData);
                 if (SadRet != spLib.S_OK)
                 {//039
-                    // Math.Pow(80, 16) is far above uint.MaxValue, so Convert.ToUInt32 throws
-                    // OverflowException here; callers only survive this inside their own try/catch
-                    // blocks.
-                    FRet = Math.Pow(80, 16) + SadRet;
-                    eCode = Convert.ToUInt32(FRet);
+                    eCode = unchecked((uint)SadRet);
                 }//039
             }//038
             else
             {//040
-                FRet = Math.Pow(80, 16) + sRC;
-                eCode = Convert.ToUInt32(FRet);
+                eCode = unchecked((uint)sRC);
             }//040
             return eCode;
         }//037

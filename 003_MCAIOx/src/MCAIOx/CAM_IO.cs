@@ -1254,10 +1254,7 @@ namespace MCAIOx
                             if (sts != 0)
                             {
                                 uiStat = SadStat(m_hDSC, sts);
-                            }
-                            else
-                            {
-                                message =  newLine ;
+                                message = message + newLine + "ReadCAM-W- Error reading CAM_F_NCLPARENTRAT: 0x" + uiStat.ToString("x").ToUpper();
                             }
                             sLine.Append(fTmp.ToString("0.0") + ", ");
 
@@ -1753,25 +1750,22 @@ namespace MCAIOx
             short sts;
             short msgLength;
             ushort FKV;
-            double dTmp;
 
             // A return code of -1 means the DSC holds the detailed status, so it is asked for
             // here. Any other code is turned into a status directly.
             if (sRC == -1)
             {
                 sts = Win32.SadGetStatus(m_hDSC, out iStatus, out msgLength, out FKV);
-                // If the status query itself fails, its own return code is encoded instead of the
+                // If the status query itself fails, its own return code is returned instead of the
                 // DSC status.
                 if (sts != 0)
                 {
-                    dTmp = Math.Pow(80, 16) + sts;
-                    iStatus = Convert.ToUInt32(dTmp);
+                    iStatus = unchecked((uint)sts);
                 }
             }
             else
             {
-                dTmp = Math.Pow(80, 16) + sRC;
-                iStatus = Convert.ToUInt32(dTmp);
+                iStatus = unchecked((uint)sRC);
             }
 
             return (iStatus);

@@ -13,7 +13,7 @@ namespace MCAIOx {
             try {
                 // Uses TargetSite, which the runtime may leave null for some exceptions.
                 String ErrMsg = "Exception " + e.Message + newLine + newLine +
-                                "Module: " + Module + newLine + "Method: " + e.TargetSite.Name + newLine +
+                                "Module: " + Module + newLine + "Method: " + (e.TargetSite != null ? e.TargetSite.Name : "") + newLine +
                                 "StackTrace: " + e.StackTrace + newLine + newLine;
                 // Shows major.minor.revision and skips the build number. The "####" format prints
                 // nothing for a zero revision, so the title ends in a dot.

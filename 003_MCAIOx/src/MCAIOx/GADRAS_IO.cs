@@ -210,12 +210,12 @@ namespace MCAIOx
                                       + tempST_Data.stAcqStartTime.Minute.ToString("00") + ":"
                                       + tempST_Data.stAcqStartTime.Second.ToString("00");
                         sw.WriteLine(szDT);
-                        // The channel count written is record 0's, not this record's.
-                        string temp = tempST_Data.fLiveTime.ToString("0.00") + " " + tempST_Data.fRealTime.ToString("0.00") + " " + nCh.ToString();
+                        // The channel count written is this record's own.
+                        string temp = tempST_Data.fLiveTime.ToString("0.00") + " " + tempST_Data.fRealTime.ToString("0.00") + " " + tempST_Data.nChannels.ToString();
                         sw.WriteLine(temp);
                         // The fixed zeros keep offset, gain and quadratic at token positions 3 to
                         // 5, where ReadASC expects them.
-                        temp = "0 0 0 " + tempST_Data.fEZero.ToString("0.00 ") + tempST_Data.fEGain.ToString("0.00 ") + tempST_Data.fEQuad.ToString("0.00 ") + "0 0 0 0";
+                        temp = "0 0 0 " + tempST_Data.fEZero.ToString("R") + " " + tempST_Data.fEGain.ToString("R") + " " + tempST_Data.fEQuad.ToString("R") + " 0 0 0 0";
                         sw.WriteLine(temp);
                         int j = 0;
                         // Counts are written eight per line in 12-character columns; for 1030

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 
 namespace MCAIOx
 {
@@ -110,9 +111,9 @@ namespace MCAIOx
                                 parsedString = s.Split(new char[1] {' ' }, StringSplitOptions.RemoveEmptyEntries);
                                 Spectrum_IO.st_DataArray[n].stAcqStartTime = ReadTime(parsedString[0], parsedString[1]);
                                 string s1 = parsedString[2];
-                                Spectrum_IO.st_DataArray[n].fRealTime = Convert.ToSingle(s1);
+                                Spectrum_IO.st_DataArray[n].fRealTime = Convert.ToSingle(s1, CultureInfo.InvariantCulture);
                                 string s2 = parsedString[3];
-                                Spectrum_IO.st_DataArray[n].fLiveTime = Convert.ToSingle(s2);
+                                Spectrum_IO.st_DataArray[n].fLiveTime = Convert.ToSingle(s2, CultureInfo.InvariantCulture);
                                 break;
                             }
                             else if (parsedString[0] == "#CALIBRATION")
@@ -398,8 +399,8 @@ namespace MCAIOx
                         devFile.WriteLine("#Acquisition");
                         string ad1 = st_Data.stAcqStartTime.ToIMSDateString();
                         string ad2 = st_Data.stAcqStartTime.ToLongTimeString();
-                        string ad3 = st_Data.fRealTime.ToString("0.00").PadLeft(11);
-                        string ad4 = st_Data.fLiveTime.ToString("0.00").PadLeft(15);
+                        string ad3 = st_Data.fRealTime.ToString("0.00", CultureInfo.InvariantCulture).PadLeft(11);
+                        string ad4 = st_Data.fLiveTime.ToString("0.00", CultureInfo.InvariantCulture).PadLeft(15);
                         devFile.WriteLine(ad1 + " " + ad2 + ad3 + ad4);
 
                         devFile.WriteLine("#Calibration");

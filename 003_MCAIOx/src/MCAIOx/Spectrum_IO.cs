@@ -251,6 +251,7 @@ namespace MCAIOx
           st_Data.specData[channel] = 0;
         }
       }
+      string strResult = string.Empty;
       if (spectrumFileName.ToLower().EndsWith(".txt"))
       {
         if (!ASCII_IO.Write(spectrumFileName, 2, ref st_Data))
@@ -344,6 +345,8 @@ namespace MCAIOx
             MessageBox.Show(str, "File NOT Found", MessageBoxButtons.OK, MessageBoxIcon.Error);
           }
       }
+      else
+        strResult = "Unsupported File type:" + newLine + newLine + spectrumFileName;
 
       // Restore the display offset afterwards, because st_Data is passed by ref and the caller
       // keeps plotting it. This runs after a .cnf write and after an unknown extension, but an
@@ -356,7 +359,7 @@ namespace MCAIOx
         }
       }
       OutputFileFilterIndex = DetermineOutputFileFilterIndex(spectrumFileName);
-      return string.Empty;
+      return strResult;
     }
 
     #endregion

@@ -209,11 +209,11 @@ namespace MCAIOx
 
                     else     // Area = Sigma(Yfit)
                     {
-                        // In the non-Gaussian branch, the FWHM is left at -1 when C is not
-                        // negative.
-                        fFW = -5.541316 / (2.0 * C1);           // -2.355^2/(2Ln2) = -5.541316 *inverted sign
+                        // In the non-Gaussian branch, the FWHM is left at -1 when C and the
+                        // fitted height do not give a positive squared width.
+                        fFW = -2.0 * Yfit / C1;           // half max where C*(x-x0)^2 = -Yfit/2, so FWHM^2 = -2*Yfit/C
                         if (fFW > 0)
-                            fFWHM = System.Convert.ToSingle(Math.Sqrt(fFW));  // FWHM = 2.355 * Sigma
+                            fFWHM = System.Convert.ToSingle(Math.Sqrt(fFW));  // FWHM of the fitted parabola
                         fArea = 0.0f;
                         for (int i = nStart; i <= nEnd; i++)
                         {

@@ -90,7 +90,6 @@ namespace MCAIOx
                         }
                         else if (tempLine.StartsWith("Starttime"))
                         {
-                            DateTime acqStartTime = Convert.ToDateTime(tempLine.Substring(colonIndex + 1));
                             Spectrum_IO.st_DataArray[spectrumIndex].stAcqStartTime = Spectrum_IO.StringToDate((value).Trim());
                         }
                         else if (tempLine.StartsWith("CalibCoeff"))

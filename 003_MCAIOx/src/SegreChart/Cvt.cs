@@ -200,7 +200,7 @@ namespace SegreChart
                 else if (d > minutesThreshold)
                     {
                     d /= 60.0;
-                    halfLifeUnits = 1;
+                    halfLifeUnits = 2;
                     }
                 else if (d >= 1.0)
                     halfLifeUnits = 1;

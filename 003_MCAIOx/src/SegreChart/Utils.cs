@@ -351,14 +351,14 @@ namespace SegreChart
                 adjYear--;
                 adjMonth = month + 13;
             }
-            // The 2000 inside the rounding keeps the argument positive, and the 2000 is taken back
+            // The 2000 inside the truncation keeps the argument positive, and the 2000 is taken back
             // out through the constant.
-            int julian = 365 * adjYear + Convert.ToInt32(0.25 * adjYear + 2000d) + Convert.ToInt32(30.6001 * adjMonth) + day + 1718995;
+            int julian = 365 * adjYear + (int)(0.25 * adjYear + 2000d) + (int)(30.6001 * adjMonth) + day + 1718995;
             // switch to the Gregorian calendar after 15 Oct 1582
             if (day + 31 * (month + 12 * year) >= 588829)
             {
-                int century = Convert.ToInt32(0.01 * adjYear);
-                julian = julian + 2 - century + Convert.ToInt32(0.25 * century);
+                int century = (int)(0.01 * adjYear);
+                julian = julian + 2 - century + (int)(0.25 * century);
             }
             return julian;
         }

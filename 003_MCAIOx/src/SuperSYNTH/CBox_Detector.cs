@@ -688,6 +688,8 @@ namespace SuperSYNTH
 			// The sensor material is created anew on each call, so its elements do not build up
 			// across repeated calls.
 			m_oSensorMaterial = new CMaterial();
+			m_oEndCapMaterial = new CMaterial();
+			m_oEndCapWindowMaterial = new CMaterial();
 
 			// Air is always written as m220, whatever the chosen materials.
 			sb.Append("c" + CRLF +

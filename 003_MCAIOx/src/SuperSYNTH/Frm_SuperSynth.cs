@@ -1,7 +1,9 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using MCAIOx;
 using SegreChart;
@@ -123,6 +125,9 @@ namespace SuperSYNTH
         public static string Get_MCNP_InputDeck()
         {
             string CRLF = Environment.NewLine;
+            // MCNP reads numbers with a decimal point, whatever the user's locale.
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
             // The detector that the settings describe, whether or not its dialog was opened.
             switch (SensorType)
             {
@@ -167,6 +172,7 @@ namespace SuperSYNTH
             sb.Append(DetectorTallyCards);
             sb.Append(CSource.SourceTallyCards);
             sb.Append("nps " + TestHistories.ToString() + CRLF);
+            Thread.CurrentThread.CurrentCulture = culture;
             return sb.ToString();
         }
 

@@ -85,9 +85,9 @@ namespace SuperSYNTH
 			m_oEndCapWindowMaterial = new CMaterial();
 			m_fEndCapWindowThickness = 0.1f;
 
-			m_fGEBcoeff[0] = Frm_FWHM.Ge_Default_GEB_Values[0];
-			m_fGEBcoeff[1] = Frm_FWHM.Ge_Default_GEB_Values[1];
-			m_fGEBcoeff[2] = Frm_FWHM.Ge_Default_GEB_Values[2];
+			m_fGEBcoeff[0] = Frm_FWHM.NaI_Default_GEB_Values[0];
+			m_fGEBcoeff[1] = Frm_FWHM.NaI_Default_GEB_Values[1];
+			m_fGEBcoeff[2] = Frm_FWHM.NaI_Default_GEB_Values[2];
 
 			m_szSurfaceCardString = string.Empty;
 			m_szCellCardString = string.Empty;

@@ -63,9 +63,9 @@ namespace SuperSYNTH
             //
 		    // Set Sensor GEB values
             //
-		    m_fGEBcoeff[0] = Frm_FWHM.Ge_Default_GEB_Values[0]; 
-		    m_fGEBcoeff[1] = Frm_FWHM.Ge_Default_GEB_Values[1];
-		    m_fGEBcoeff[2] = Frm_FWHM.Ge_Default_GEB_Values[2];
+		    m_fGEBcoeff[0] = Frm_FWHM.NaI_Default_GEB_Values[0]; 
+		    m_fGEBcoeff[1] = Frm_FWHM.NaI_Default_GEB_Values[1];
+		    m_fGEBcoeff[2] = Frm_FWHM.NaI_Default_GEB_Values[2];
             
 		    m_szSurfaceCardString    = string.Empty;
 		    m_szCellCardString       = string.Empty;
@@ -602,7 +602,7 @@ namespace SuperSYNTH
         /// <summary>
         /// Material numbers written here must match those used on the cell cards. The built-in
         /// sensor case always creates a new CMaterial, so elements never pile up across calls. The
-        /// end-cap and window objects are reused, so each call adds their elements again. An
+        /// built-in end-cap and window objects are also created anew on each call. An
         /// unmatched sensor string adds no sensor m card.
         /// </summary>
         public string Get_Material_List()
@@ -610,6 +610,8 @@ namespace SuperSYNTH
             int nRC = 0;
 
             m_oSensorMaterial = new CMaterial();
+            m_oEndCapMaterial = new CMaterial();
+            m_oEndCapWindowMaterial = new CMaterial();
 
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
             // m220 (air) is always emitted, whatever the detector choices are.

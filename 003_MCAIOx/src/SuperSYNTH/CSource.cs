@@ -47,9 +47,6 @@ namespace SuperSYNTH
                     break;
             }
 
-            // Runs before the warning and exclusion strings are reset below, so any exclusion it
-            // sets is cleared again and must be restored by a later Set_Geometry call.
-            Set_Geometry(m_szSourceType);
             m_fSourceDistance = 25.0f;
             m_fSourceOffset = 0.0f;
             m_fSourceRadius = 1.0f;
@@ -64,6 +61,10 @@ namespace SuperSYNTH
             m_bDiskFlip = false;
 
             CRLF = Environment.NewLine;
+
+            // Runs after the warning and exclusion strings are reset above, so the exclusion it
+            // sets is kept.
+            Set_Geometry(m_szSourceType);
         }
 
         public static string SourceTallyCards
@@ -80,26 +81,28 @@ namespace SuperSYNTH
         }
 
         /// <summary>
-        /// Spheres and shells extend by their radius beyond the centre distance; other shapes use
-        /// the thickness. Example: distance 25 and radius 2 give 28.
+        /// Spheres, shells and edge-view disks extend by their radius beyond the centre distance;
+        /// other shapes use the thickness. Example: distance 25 and radius 2 give 28.
         /// </summary>
         public float Get_MaxZ()
         {
             if ((m_szSourceType.ToUpper() == "SPHERE") ||
-                (m_szSourceType.ToUpper() == "SHELL"))
+                (m_szSourceType.ToUpper() == "SHELL") ||
+                (m_szSourceType.ToUpper() == "DISK" && m_bDiskFlip))
                 return m_fSourceDistance + m_fSourceRadius + 1;
             else
                 return m_fSourceDistance + m_fSourceThickness + 1;
         }
 
         /// <summary>
-        /// A disk's lower bound takes no radius. Example: a sphere at 25 with radius 2 gives 22,
-        /// while a disk at 25 gives 24.
+        /// A face-view disk's lower bound uses half its thickness; an edge-view disk uses its
+        /// radius. Example: a sphere at 25 with radius 2 gives 22, while a face-view disk at 25
+        /// with thickness 2 gives 23.
         /// </summary>
         public float Get_MinZ()
         {
             if (m_szSourceType.ToUpper() == "DISK")
-                return m_fSourceDistance - 1;
+                return m_bDiskFlip ? m_fSourceDistance - m_fSourceRadius - 1 : m_fSourceDistance - m_fSourceThickness / 2 - 1;
             else
                 return m_fSourceDistance - m_fSourceRadius - 1;
         }

@@ -182,8 +182,6 @@ namespace SuperSYNTH
         private static CSource Get_Source()
         {
             CSource source = new CSource(Frm_SourceGeometry.Geometry);
-            // The constructor clears the exclusion string that its geometry set; this sets it again.
-            source.Set_Geometry(new string[] { "POINT", "SPHERE", "SHELL", "DISK" }[Frm_SourceGeometry.Geometry]);
             // The offset goes first, as Set_Distance checks the distance only while it is zero.
             source.Set_Offset(Frm_SourceGeometry.Offset);
             source.Set_Distance(Frm_SourceGeometry.Distance);

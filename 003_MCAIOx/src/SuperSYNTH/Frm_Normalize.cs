@@ -78,6 +78,8 @@ namespace SuperSYNTH
         private void Rbtn_UserDefined_Click(System.Object sender, System.EventArgs e)
         {
             textBox1.Enabled = true;
+            if (textBox1.Text.Length > 0)
+                TextBox1_TextChanged(sender, e);
         }
         /// <summary>Close this form.</summary>
         private void Cmd_Return_Click(System.Object sender, System.EventArgs e)

@@ -847,15 +847,8 @@ namespace SuperSYNTH
 			try
 			{
 				StringCollection m_Collection = IniFile.AllItemsInSection("Environment");
-                // All six room layers are replaced with new materials before the keys are read.
-                // Even when the section is missing, the names, numbers and densities set in the
-                // defaults above are discarded.
-                Frm_Environment.InnerCeilingMaterial = new CMaterial();
-                Frm_Environment.InnerWallMaterial = new CMaterial();
-                Frm_Environment.InnerFloorMaterial = new CMaterial();
-                Frm_Environment.OuterCeilingMaterial = new CMaterial();
-                Frm_Environment.OuterWallMaterial = new CMaterial();
-                Frm_Environment.OuterFloorMaterial = new CMaterial();
+                // Each room layer keeps the material set in the defaults above until a key below
+                // replaces it.
 				if(m_Collection != null)
 				{
 					foreach (string item in m_Collection)

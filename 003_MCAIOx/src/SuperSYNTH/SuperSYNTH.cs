@@ -56,8 +56,10 @@ namespace SuperSYNTH
         {
             // These bounds pad each extent by 1 unit. A shell is bounded by its outer radius
             // around the centre at the distance, and a disk spans only its thickness above the
-            // distance.
-            if (m_szAbsorberGeometry.ToUpper() == "DISK")
+            // distance, or its diameter when flipped.
+            if (m_szAbsorberGeometry.ToUpper() == "DISK" && m_bDiskFlip)
+                return Math.Max(m_fAbsorberRadius, m_fAbsorberOffset + m_fAbsorberThickness) + 1.0F;
+            else if (m_szAbsorberGeometry.ToUpper() == "DISK")
                 return m_fAbsorberRadius + m_fAbsorberOffset + 1.0F;
             else
                 return m_fAbsorberRadius + m_fAbsorberThickness + m_fAbsorberOffset + 1.0F;
@@ -65,7 +67,9 @@ namespace SuperSYNTH
 
         public float Get_MaxZ()
         {
-            if (m_szAbsorberGeometry.ToUpper() == "DISK")
+            if (m_szAbsorberGeometry.ToUpper() == "DISK" && m_bDiskFlip)
+                return m_fAbsorberDistance + 2.0F * m_fAbsorberRadius + 1.0F;
+            else if (m_szAbsorberGeometry.ToUpper() == "DISK")
                 return m_fAbsorberDistance + m_fAbsorberThickness + 1.0F;
             else
                 return m_fAbsorberDistance + m_fAbsorberRadius + m_fAbsorberThickness + 1.0F;

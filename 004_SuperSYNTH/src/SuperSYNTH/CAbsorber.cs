@@ -58,7 +58,7 @@ namespace SuperSYNTH
         public float Get_MaxXY()
         {
             if (m_szAbsorberGeometry.ToUpper() == "DISK")
-                return (m_fAbsorberRadius + m_fAbsorberOffset + 1.0F);
+                return (m_bDiskFlip ? Math.Max(m_fAbsorberRadius, m_fAbsorberOffset + m_fAbsorberThickness) : m_fAbsorberRadius + m_fAbsorberOffset) + 1.0F;
             else
                 return (m_fAbsorberRadius + m_fAbsorberThickness + m_fAbsorberOffset + 1.0F);
         }//end get_maxxy()
@@ -69,7 +69,7 @@ namespace SuperSYNTH
         public float Get_MaxZ()
         {
             if (m_szAbsorberGeometry.ToUpper() == "DISK")
-                return (m_fAbsorberDistance + m_fAbsorberThickness + 1.0F);
+                return (m_fAbsorberDistance + (m_bDiskFlip ? m_fAbsorberRadius * 2.0F : m_fAbsorberThickness) + 1.0F);
             else
                 return (m_fAbsorberDistance + m_fAbsorberRadius + m_fAbsorberThickness + 1.0F);
         }//end get_maxZ()

@@ -71,10 +71,10 @@ namespace SuperSYNTH
 
     public float Get_MaxZ()
       {
-      // Spheres and shells extend by their radius above the centre, and other types extend by
-      // their thickness. For a point source, that is the default thickness of 1, so the maximum is
-      // distance + 2.
-      if(m_szSourceType.ToUpper() == "SPHERE" || m_szSourceType.ToUpper() == "SHELL")
+      // Spheres, shells and edge-view disks extend by their radius above the centre, and other
+      // types extend by their thickness. For a point source, that is the default thickness of 1, so
+      // the maximum is distance + 2.
+      if(m_szSourceType.ToUpper() == "SPHERE" || m_szSourceType.ToUpper() == "SHELL" || (m_szSourceType.ToUpper() == "DISK" && m_bDiskFlip))
         return m_fSourceDistance + m_fSourceRadius + 1f;
       else
         return m_fSourceDistance + m_fSourceThickness + 1f;
@@ -82,10 +82,10 @@ namespace SuperSYNTH
 
     public float Get_MinZ()
       {
-      // The disk lower bound ignores the thickness, even though face-view cards centre the disk at
-      // distance - thickness/2.
-      if(m_szSourceType.ToUpper() == "DISK")
-        return m_fSourceDistance - 1f;
+      // Face-view cards centre the disk on the distance, so its bottom is at
+      // distance - thickness/2. Edge-view disks extend by their radius below the centre.
+      if(m_szSourceType.ToUpper() == "DISK" && !m_bDiskFlip)
+        return m_fSourceDistance - m_fSourceThickness / 2f - 1f;
       else
         return m_fSourceDistance - m_fSourceRadius - 1f;
       }

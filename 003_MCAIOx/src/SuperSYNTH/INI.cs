@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Collections.Specialized;
+using System.Globalization;
 using System.Drawing;
 
 using IniFile;
@@ -1000,7 +1001,7 @@ namespace SuperSYNTH
             // a comma. Callers that need a clean name trim it themselves.
             material.Set_Name(p1[0]);
             
-            float.TryParse(p1[1], out t);
+            float.TryParse(p1[1], NumberStyles.Float, CultureInfo.InvariantCulture, out t);
             material.Set_Density(t);
             int n1;
             int.TryParse(p1[2], out n1);

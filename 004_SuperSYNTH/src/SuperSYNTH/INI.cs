@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
@@ -208,9 +209,9 @@ namespace SuperSYNTH
             material.Set_Name(data[0]);
             float density;
             // TryParse failures are not reported. A malformed density leaves density at 0 and the
-            // material is still built. Parsing uses the current culture, so a decimal comma locale
-            // can misread "2.7".
-            float.TryParse(data[1], out density);
+            // material is still built. Parsing uses the invariant culture, so "2.7" reads the same
+            // in every locale.
+            float.TryParse(data[1], NumberStyles.Float, CultureInfo.InvariantCulture, out density);
             material.Set_Density(density);
             int nElements;
             int.TryParse(data[2], out nElements);

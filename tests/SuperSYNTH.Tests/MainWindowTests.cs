@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -209,6 +210,24 @@ namespace SuperSYNTH.Tests
             Assert.Contains("sdef", blocks[2]);
             Assert.Contains("f8:p", blocks[2]);
             Assert.EndsWith("nps 1000000" + Environment.NewLine, blocks[2]);
+
+            // Edge-view disks stand up to their diameter (absorber) or radius (source) above
+            // their distance, inside the world; a decimal-comma locale still writes points.
+            INI.Read(SeedProject("DISK, 4, 10, 0.5, 0, True, Lead, 11.35, 1, 82 0 1 $ Lead, "));
+            Assert.True(WorldTop(Frm_SuperSynth.Get_MCNP_InputDeck()) > 10 + 4);
+            Frm_SourceGeometry.DiskFlip = true;
+            Frm_SourceGeometry.Radius = 20;
+            CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            string deck = Frm_SuperSynth.Get_MCNP_InputDeck();
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            Assert.True(WorldTop(deck) > 5 + 20);
+            Assert.DoesNotMatch(@"\d,\d", deck);
+        }
+
+        private static float WorldTop(string deck)
+        {
+            return float.Parse(Regex.Match(deck, @" 9000  rpp .* (\S+)  \$").Groups[1].Value, CultureInfo.InvariantCulture);
         }
 
         private string WriteSpectrum()

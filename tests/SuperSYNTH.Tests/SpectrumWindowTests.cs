@@ -196,7 +196,7 @@ public class SpectrumWindowTests : IDisposable
     }
 
     [Fact]
-    public void Normalize_AsIsAfterAnotherChoice_IsOne()
+    public void Normalize_SwitchingChoices_GivesTheChosenFactor()
     {
         Frm_Normalize f = new Frm_Normalize { Tag = 25f };
         f.Show();
@@ -206,6 +206,11 @@ public class SpectrumWindowTests : IDisposable
         Call(f, "Chkbx_Add_Click");
         Call(f, "Rbtn_AsIs_Click");
         Assert.Equal(1f, Frm_Normalize.Factor);
+        // A typed factor comes back when User defined is chosen again.
+        Get<TextBox>(f, "textBox1").Text = "2";
+        Call(f, "Rbtn_AsIs_Click");
+        Call(f, "Rbtn_UserDefined_Click");
+        Assert.Equal(2f, Frm_Normalize.Factor);
         f.Dispose();
     }
 

@@ -1,5 +1,5 @@
 // Stand-in for the NPlot plotting library (not served by any registry here), written from what
-// SuperSYNTH's spectrum window (QPModel.PlotSpectrum.cs) calls. This file: the axes.
+// SuperSYNTH's spectrum window (Frm_Spectrum.cs) calls. This file: the axes.
 // An axis maps its world range [WorldMin, WorldMax] onto the side of the plot area it sits on.
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // Stand-in for the NPlot plotting library (not served by any registry here), written from what
-// SuperSYNTH's spectrum window (QPModel.PlotSpectrum.cs) calls. This file: what a plot surface
+// SuperSYNTH's spectrum window (Frm_Spectrum.cs) calls. This file: what a plot surface
 // draws, the line plot and the grid.
 using System;
 using System.Drawing;

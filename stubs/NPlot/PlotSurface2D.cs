@@ -1,5 +1,5 @@
 // Stand-in for the NPlot plotting library (not served by any registry here), written from what
-// SuperSYNTH's spectrum window (QPModel.PlotSpectrum.cs) calls. This file: the plot control, its
+// SuperSYNTH's spectrum window (Frm_Spectrum.cs) calls. This file: the plot control, its
 // right-click menu and its mouse interactions.
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 /*
- * STAND-IN for G2K_VB.dll, part of the native CAM runtime that 003_MCAIOx/src/MCAIOx uses
+ * STAND-IN for G2K_VB.dll, part of the native CAM runtime that SuperSYNTH/src/MCAIOx uses
  * through Win32.cs. It is not that runtime: its one entry point reports the runtime present, so
  * that Spectrum_IO.CAM_Available and CAM_IO go on to the Sad.dll and SadVB.dll stand-ins.
  */

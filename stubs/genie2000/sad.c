@@ -1,6 +1,6 @@
 /*
  * STAND-IN for Sad.dll, the data-access part of the native CAM runtime that
- * 003_MCAIOx/src/MCAIOx/CAM_IO.cs calls through Win32.cs. It is not that runtime: it is written
+ * SuperSYNTH/src/MCAIOx/CAM_IO.cs calls through Win32.cs. It is not that runtime: it is written
  * from those callers only, exports only the Sad* entry points Win32.cs declares, and keeps a data
  * source in a plain text file of its own (not the CAM file format):
  *

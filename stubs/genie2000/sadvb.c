@@ -1,5 +1,5 @@
 /*
- * STAND-IN for SadVB.dll, part of the native CAM runtime that 003_MCAIOx/src/MCAIOx/CAM_IO.cs
+ * STAND-IN for SadVB.dll, part of the native CAM runtime that SuperSYNTH/src/MCAIOx/CAM_IO.cs
  * calls through Win32.cs. It is not that runtime: it is written from those callers only and
  * exports only the entry points Win32.cs declares for SadVB.dll.
  * VBSadCreateDSC2 hands out handle numbers; the data sources behind them live in the Sad.dll

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace SuperSYNTH.Tests
 {
-    // The shipped library (built from 003_MCAIOx/data/NuDat.sql) sits in the output folder.
+    // The shipped library (built from SuperSYNTH/data/NuDat.sql) sits in the output folder.
     public class DecayTests
     {
         public DecayTests()

@@ -208,16 +208,6 @@ namespace MCAIOx
                 binaryReader.BaseStream.Seek(
                     dataPointer * RECSIZE, System.IO.SeekOrigin.Begin);
                 INFORM_ACQ.ReadAcqRecord(binaryReader, ref acqpar_s);
-                // live/real time stored as an ascii string
-                string tmp = Utils.ByteArrayToString(acqpar_s.rtime, 10);
-                // Both ASCII times are parsed as integers, and a time that does not parse is taken
-                // as 0. The values parsed here are not used,
-                // because the stored times come from the header floats.
-                int iRealTime;
-                int.TryParse(tmp, out iRealTime);
-                tmp = Utils.ByteArrayToString(acqpar_s.ltime, 10);
-                int iLiveTime;
-                int.TryParse(tmp, out iLiveTime);
                 // The stored real and live times come from the header fields rltmdt and lvtmdt,
                 // not from the ASCII strings in the acquisition record.
                 Spectrum_IO.st_DataArray[dataArrayIndex].fRealTime = head_s.rltmdt;

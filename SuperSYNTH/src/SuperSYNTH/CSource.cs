@@ -101,8 +101,8 @@ namespace SuperSYNTH
         /// </summary>
         public float Get_MinZ()
         {
-            if (m_szSourceType.ToUpper() == "DISK")
-                return m_bDiskFlip ? m_fSourceDistance - m_fSourceRadius - 1 : m_fSourceDistance - m_fSourceThickness / 2 - 1;
+            if (m_szSourceType.ToUpper() == "DISK" && !m_bDiskFlip)
+                return m_fSourceDistance - m_fSourceThickness / 2 - 1;
             else
                 return m_fSourceDistance - m_fSourceRadius - 1;
         }

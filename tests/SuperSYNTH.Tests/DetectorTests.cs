@@ -179,6 +179,53 @@ namespace SuperSYNTH.Tests
         }
 
         [Fact]
+        public void ParameterFiles_SavedAndOpenedUnderADecimalCommaCulture_KeepTheirNumbers()
+        {
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                string rcc = Path.Combine(dir, "det.rcc");
+                float diameter = Frm_RCCDetector.SensorDiameter;
+                float density = Frm_RCCDetector.specialSensorMaterial.Get_Density();
+                Frm_RCCDetector r = Open<Frm_RCCDetector>();
+                ClickWithFile(r.mnu_FileSave, rcc);
+                Frm_RCCDetector.SensorDiameter = 5f;
+                Frm_RCCDetector.specialSensorMaterial = new CMaterial();
+                ClickWithFile(r.mnu_FileOpen, rcc);
+                Assert.Equal(diameter, Frm_RCCDetector.SensorDiameter);
+                Assert.Equal(density, Frm_RCCDetector.specialSensorMaterial.Get_Density());
+
+                string gec = Path.Combine(dir, "det.gec");
+                Frm_GeCoax g = Open<Frm_GeCoax>();
+                g.txt_DeadLayerFace.Text = "0,003";
+                ClickWithFile(g.mnu_FileSave, gec);
+                Frm_GeCoax.DeadLayerFace = 0.07f;
+                ClickWithFile(g.mnu_FileOpen, gec);
+                Assert.Equal(0.003f, Frm_GeCoax.DeadLayerFace);
+                Assert.Equal("0,00300", g.txt_DeadLayerFace.Text);   // shown in the user's culture again
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void Rcc_SensorSwitchedAndBack_GetsItsOwnGebAgain()
+        {
+            float geb0, geb1, geb2;
+            CRCC_Detector labr = new CRCC_Detector();
+            labr.Set_SensorMaterial("LaBr3");
+            labr.Get_GEBcoefs(out geb0, out geb1, out geb2);
+            Frm_RCCDetector f = Open<Frm_RCCDetector>();
+            f.cmbo_SensorMaterial.SelectedItem = "NaI";
+            f.cmbo_SensorMaterial.SelectedItem = "LaBr3";
+
+            Assert.Equal(new[] { geb0, geb1, geb2 }, new[] { Frm_RCCDetector.GEB_0, Frm_RCCDetector.GEB_1, Frm_RCCDetector.GEB_2 });
+        }
+
+        [Fact]
         public void Rcc_MtlFile_SavedFromOnePartAndOpenedIntoAnother()
         {
             string file = Path.Combine(dir, "cap.mtl");

@@ -223,6 +223,13 @@ namespace SuperSYNTH.Tests
             System.Threading.Thread.CurrentThread.CurrentCulture = culture;
             Assert.True(WorldTop(deck) > 5 + 20);
             Assert.DoesNotMatch(@"\d,\d", deck);
+
+            // A shell as thick as its radius still has a hollow inside.
+            Frm_SourceGeometry.Geometry = 2;
+            Frm_SourceGeometry.Radius = 0.5f;
+            Frm_SourceGeometry.Thickness = 1;
+            string inner = Regex.Match(Frm_SuperSynth.Get_MCNP_InputDeck(), @"  601  2  s .* (\S+)  \$ Shell x, y, z, inner radius").Groups[1].Value;
+            Assert.True(float.Parse(inner, CultureInfo.InvariantCulture) > 0);
         }
 
         private static float WorldTop(string deck)

@@ -68,6 +68,74 @@ namespace SuperSYNTH.Tests
                 AssertFilterEntry(Spectrum_IO.OutputFileFilter(), Spectrum_IO.OutputFileFilterIndex, ext);
         }
 
+        // Records of channels that don't fill whole 256-byte blocks: each record is filled out,
+        // so the second one is found and both keep their calibration.
+        [Fact]
+        public void PcfWithPartBlocks_ReadsBackEverySpectrum()
+        {
+            ST_DATA st = MakeSpectrum();
+            st.nChannels = 1000;
+            ST_DATA st2 = MakeSpectrum();
+            st2.nChannels = 1000;
+            st2.fLiveTime = 50f;
+            Spectrum_IO.nPrimarySpectra = 2;
+            Spectrum_IO.st_DataArray = new[] { st, st2, new ST_DATA(), new ST_DATA() };
+            string file = Path.Combine(dir, "x.pcf");
+
+            Assert.Equal("", Spectrum_IO.WriteSpectrum(file, ref st));
+            Assert.Equal("", Spectrum_IO.ReadSpectrum(file, Spectrum_IO.SpectrumType.spectrum));
+
+            Assert.Equal(2, Spectrum_IO.nPrimarySpectra);
+            AssertSameSpectrum(st, Spectrum_IO.st_DataArray[0]);
+            AssertSameSpectrum(st2, Spectrum_IO.st_DataArray[1]);
+        }
+
+        // N42 is XML: its numbers have decimal points under a decimal-comma culture too, both
+        // those read from another machine's file and those written here.
+        [Fact]
+        public void N42UnderADecimalCommaCulture_KeepsDecimalPoints()
+        {
+            ST_DATA st = MakeSpectrum();
+            Spectrum_IO.nPrimarySpectra = 1;
+            Spectrum_IO.st_DataArray = new[] { st, new ST_DATA(), new ST_DATA() };
+            string file = Path.Combine(dir, "x.n42");
+            Assert.Equal("", Spectrum_IO.WriteSpectrum(file, ref st));
+
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal("", Spectrum_IO.ReadSpectrum(file, Spectrum_IO.SpectrumType.spectrum));
+                AssertSameSpectrum(st, Spectrum_IO.st_DataArray[0]);
+                Assert.Equal("", Spectrum_IO.WriteSpectrum(file, ref st));
+                Assert.Equal("0,5", (0.5f).ToString());   // the user's culture comes back
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Contains("PT100.50S", File.ReadAllText(file));
+        }
+
+        // A background read from a .tornevan file goes into its own slot and keeps the spectrum.
+        [Fact]
+        public void TornevanBackgroundRead_KeepsTheSpectrum()
+        {
+            ST_DATA st = MakeSpectrum();
+            ST_DATA bg = MakeSpectrum();
+            bg.fLiveTime = 7f;
+            string file = Path.Combine(dir, "x.tornevan"), bgFile = Path.Combine(dir, "bg.tornevan");
+            TORNEVAN_IO.Write(file, ref st);
+            TORNEVAN_IO.Write(bgFile, ref bg);
+            string message;
+
+            Assert.True(TORNEVAN_IO.Read(file, Spectrum_IO.SpectrumType.spectrum, out message));
+            Assert.True(TORNEVAN_IO.Read(bgFile, Spectrum_IO.SpectrumType.background, out message));
+
+            Assert.Equal(100.5f, Spectrum_IO.st_DataArray[0].fLiveTime);
+            Assert.Equal(7f, Spectrum_IO.st_DataArray[Spectrum_IO.BackgroundSpectrumIndex].fLiveTime);
+        }
+
         static void AssertSameSpectrum(ST_DATA st, ST_DATA rd)
         {
             Assert.Equal(st.nChannels, rd.nChannels);

@@ -873,11 +873,9 @@ namespace MCAIOx
                             string strHlife = SegreChart.Cvt.HlifeToStr(value10, out backupHLtype) + backupHLtype;
 
                             strLine.Append(strHlife.PadRight(9) + ", ");
-                            // nuclHlife gets one entry per gamma line, not per unique nuclide,
-                            // while the summary loop below uses nuclids.Count. With repeated
-                            // nuclides, the half-life printed for nuclide i comes from line i, not
-                            // from that nuclide.
-                            nuclHlife.Add(strHlife);
+                            // nuclHlife gets one entry per unique nuclide, from its first line,
+                            // as the summary loop below reads it by nuclids' index.
+                            if (nuclHlife.Count < nuclids.Count) nuclHlife.Add(strHlife);
 
                             sampleQuantity = 0;
                             rc = Win32.SadGetParamSingle(m_hDSC, CAM_F_CTFENER, (ushort)i, 1, out sampleQuantity, 4);

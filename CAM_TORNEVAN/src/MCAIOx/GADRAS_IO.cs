@@ -276,10 +276,10 @@ namespace MCAIOx
                         PCFheader.ReadHeader(br, ref hd);
                         Spectrum_IO.st_DataArray[iLoop].nChannels = hd.nChannels;
                         // One block per record is header, and each remaining 256-byte block holds
-                        // 64 four-byte floats. Only debug builds check that this matches the
+                        // 64 four-byte floats. Only debug builds check that these hold the
                         // header's channel count.
                         int n = (blocksPerRecord - 1) * 64;
-                        Debug.Assert(n == Spectrum_IO.st_DataArray[iLoop].nChannels);
+                        Debug.Assert(n >= Spectrum_IO.st_DataArray[iLoop].nChannels);
                         Spectrum_IO.st_DataArray[iLoop].fLiveTime = (float)hd.liveTime;
                         Spectrum_IO.st_DataArray[iLoop].fRealTime = (float)hd.trueTime;
                         Spectrum_IO.st_DataArray[iLoop].fEZero = (float)hd.energyOffset;
@@ -299,11 +299,11 @@ namespace MCAIOx
                         Spectrum_IO.st_DataArray[iLoop].stAcqStartTime = C_Time.DateTimeToC_Time(tmpDateTime);
                         char ChTemp = Convert.ToChar(hd.characterTag);
                         Spectrum_IO.st_DataArray[iLoop].szSampleType = Convert.ToString(ChTemp);
-                        // This reads only nChannels floats with no skip to the next record
-                        // boundary, so the records stay aligned only when the data fills the
-                        // record exactly.
+                        // This reads nChannels floats and skips the rest of the record, so the
+                        // next record starts at its boundary.
                         for (int k = 0; k < Spectrum_IO.st_DataArray[iLoop].nChannels; k++)
                             Spectrum_IO.st_DataArray[iLoop].specData[k] = br.ReadSingle();
+                        br.ReadBytes((n - Spectrum_IO.st_DataArray[iLoop].nChannels) * 4);
                     }
                 }
             }
@@ -326,9 +326,9 @@ namespace MCAIOx
                 {
                     PCFMasterHeader mh = new PCFMasterHeader();
                     // Blocks per record are one header block plus nChannels × 4 / 256 data blocks,
-                    // taken from record 0. For example, 1024 channels give 1 + 16 = 17. A channel
-                    // count that isn't a multiple of 64 truncates the data block count.
-                    mh.nrps = (Int16)(1 + (Spectrum_IO.st_DataArray[0].nChannels * 4 / 256));
+                    // rounded up, taken from record 0. For example, 1024 channels give 1 + 16 = 17,
+                    // and 1000 channels give 1 + 16 too, with the last block filled out by zeros.
+                    mh.nrps = (Int16)(1 + (Spectrum_IO.st_DataArray[0].nChannels * 4 + 255) / 256);
                     PCFMasterHeader.WriteMasterHeader(bw, ref mh);
                     for (int i = 0; i < Spectrum_IO.nPrimarySpectra; i++)
                     {
@@ -348,6 +348,8 @@ namespace MCAIOx
                         PCFheader.WriteHeader(bw, hd);
                         for (int j = 0; j < tmp.nChannels; j++)
                             bw.Write(tmp.specData[j]);
+                        for (int j = tmp.nChannels; j < (mh.nrps - 1) * 64; j++)
+                            bw.Write(0f);
                     }
                 }
                 // The stream is already closed when the writer is disposed. This second close has

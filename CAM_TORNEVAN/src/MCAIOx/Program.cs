@@ -120,8 +120,8 @@ class INFORM_HEADER
             header.acqtim = br.ReadSingle();
             header.acqti8 = br.ReadDouble();
             header.seqnum = br.ReadInt16();
-            header.segnum = br.ReadInt16();
             header.mcanum = br.ReadInt16();
+            header.segnum = br.ReadInt16();
             header.mcadvt = br.ReadInt16();
             header.chnsrt = br.ReadInt16();
             header.rltmdt = br.ReadSingle();
@@ -278,8 +278,7 @@ class Expansion_Header
 } //end class Expansion_Header
 
 /// <summary>
-/// The report record is 2 + 2 + 124 bytes, which is 128. Instances come only from code inside this
-/// class, because the constructor is private.
+/// The report record is 2 + 2 + 124 bytes, which is 128.
 /// </summary>
 class AppReport
 {
@@ -287,8 +286,9 @@ class AppReport
     public short rptsource;
     public byte[] txt;
 
-    private AppReport()
+    public AppReport()
     {
+        txt = new byte[124];
     }
 
     public static bool ReadAppReport(BinaryReader br, ref AppReport report)

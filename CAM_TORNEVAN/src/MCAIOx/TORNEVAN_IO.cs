@@ -19,10 +19,19 @@ namespace MCAIOx
                 //  assume one TORNEVAN per file
                 int i = 0;
 
-                // Each file holds one spectrum. Any earlier st_DataArray is replaced on every
-                // call, even if the read later fails.
-                Spectrum_IO.nPrimarySpectra = 1;
-                Spectrum_IO.st_DataArray = new ST_DATA[Spectrum_IO.nPrimarySpectra];
+                // Each file holds one spectrum. A spectrum read replaces st_DataArray, even if the
+                // read later fails; background and reference reads go into their own slots.
+                if (spectrumType == Spectrum_IO.spectrumType.spectrum)
+                {
+                    Spectrum_IO.nPrimarySpectra = 1;
+                    Spectrum_IO.st_DataArray = new ST_DATA[Spectrum_IO.nPrimarySpectra + 2];
+                    for (int k = 0; k < Spectrum_IO.nPrimarySpectra + 2; k++)
+                        Spectrum_IO.st_DataArray[k] = new ST_DATA();
+                }
+                else if (spectrumType == Spectrum_IO.spectrumType.background)
+                    i = Spectrum_IO.BackgroundSpectrumIndex;
+                else if (spectrumType == Spectrum_IO.spectrumType.reference)
+                    i = Spectrum_IO.ReferenceSpectrumIndex;
                 Spectrum_IO.st_DataArray[i] = new ST_DATA();
 
                 string[] strField;

@@ -48,14 +48,18 @@ namespace MCAIOx
                 doc.Load(reader);
             XmlNode root = doc.DocumentElement;
 
-            switch (root.Name)
+            // XML numbers and durations have a decimal point, whatever the user's culture.
+            using (new SegreChart.InvariantCultureScope())
             {
-                case "RadInstrumentData":
-                    return Read_2012(doc, spectrumType, out message);
-                case "N42InstrumentData":
-                    return Read_2006(doc, spectrumType, out message);
-                default:
-                    return Read_2006(doc, spectrumType, out message);
+                switch (root.Name)
+                {
+                    case "RadInstrumentData":
+                        return Read_2012(doc, spectrumType, out message);
+                    case "N42InstrumentData":
+                        return Read_2006(doc, spectrumType, out message);
+                    default:
+                        return Read_2006(doc, spectrumType, out message);
+                }
             }
         }
 
@@ -1270,7 +1274,9 @@ namespace MCAIOx
         /// </summary>
         public static bool Write(string fileName, ref ST_DATA st_Data)
         {
-            return Write_2012(fileName, ref st_Data);
+            // Numbers are written with a decimal point, as XML and the reader have them.
+            using (new SegreChart.InvariantCultureScope())
+                return Write_2012(fileName, ref st_Data);
         }
 
 

@@ -323,15 +323,15 @@ namespace MCAIOx
 
                         st_DataArray[k].nChannels = _PCFheader.nChannels;
                         // Each record is one header block plus (nrps - 1) blocks of 64 four-byte
-                        // counts; nrps 17 gives 1024 channels.
+                        // counts; nrps 17 holds up to 1024 channels.
                         int sp = (nrps - 1) * 64;
-                        Debug.Assert(sp == st_DataArray[k].nChannels);
+                        Debug.Assert(sp >= st_DataArray[k].nChannels);
                         st_DataArray[k].fLiveTime = _PCFheader.liveTime;
                         st_DataArray[k].fRealTime = _PCFheader.trueTime;
                         st_DataArray[k].fEZero = _PCFheader.energyOffset;
                         // The file stores the full-scale energy, so gain is that value divided by
                         // the channel count; 3000 over 1024 channels gives about 2.93.
-                        st_DataArray[k].fEGain = _PCFheader.energyFullScale / sp;
+                        st_DataArray[k].fEGain = _PCFheader.energyFullScale / st_DataArray[k].nChannels;
                         st_DataArray[k].fEQuad = _PCFheader.energyQuad;
 
                         if (st_DataArray[k].fEGain == 0)
@@ -356,10 +356,11 @@ namespace MCAIOx
 
                         st_DataArray[k].szSampleType = Convert.ToString(tempChar);
 
-                        // Counts are read right after the header as 4-byte floats; the stream must
-                        // sit at the next record when this loop ends.
+                        // Counts are read right after the header as 4-byte floats; the rest of the
+                        // record's blocks is skipped, so the stream sits at the next record.
                         for (int ichan = 0; ichan < st_DataArray[k].nChannels; ichan++)
                             st_DataArray[k].specData[ichan] = pcfFile.ReadSingle();
+                        pcfFile.ReadBytes((sp - st_DataArray[k].nChannels) * 4);
                     }
                 }
                 return true;
@@ -387,7 +388,7 @@ namespace MCAIOx
                     PCFMasterHeader pcfmh = new PCFMasterHeader();
 
                     // write the master header
-                    pcfmh.nrps = (short)(1 + (st_DataArray[0].nChannels * 4) / 256);       // 4 bytes per channel, header is 256 bytes
+                    pcfmh.nrps = (short)(1 + (st_DataArray[0].nChannels * 4 + 255) / 256);       // 4 bytes per channel in whole blocks, header is 256 bytes
                     PCFMasterHeader.WriteMasterHeader(pcfFile, ref pcfmh);
 
                     for (int i = 0; i < nPrimarySpectra; i++)
@@ -421,6 +422,9 @@ namespace MCAIOx
                         // write spectrum data
                         for (int j = 0; j < tempST_Data.nChannels; j++)
                             pcfFile.Write(tempST_Data.specData[j]);
+                        // zeros fill the record out to its nrps blocks
+                        for (int j = tempST_Data.nChannels; j < (pcfmh.nrps - 1) * 64; j++)
+                            pcfFile.Write(0f);
                     }
                 }
                 fs.Close();

@@ -277,9 +277,9 @@ namespace MCAIOx
         public Int16 rptsource;
         public Byte[] txt;
 
-        private AppReport()
+        public AppReport()
         {
-            Byte[] buf = new Byte[124];
+            this.txt = new Byte[124];
         }
 
         public static bool ReadAppReport(BinaryReader br, ref AppReport report)
@@ -293,8 +293,7 @@ namespace MCAIOx
         }
 
         /// <summary>
-        /// Writes txt at whatever length it has. It is null until ReadAppReport fills it, and Write
-        /// then throws to the caller.
+        /// Writes txt at whatever length it has; a new record holds 124 zero bytes.
         /// </summary>
         public static bool WriteAppReport(BinaryWriter bw, AppReport report)
         {

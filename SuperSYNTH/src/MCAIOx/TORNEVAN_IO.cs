@@ -24,11 +24,19 @@ namespace MCAIOx
             message = string.Empty;
             try
             {
-                // Every read rebuilds the array with a single slot, and spectrumType is never
-                // used, so background and reference spectra also land in slot 0 and clear the old
-                // data.
-                Spectrum_IO.nPrimarySpectra = 1;
-                Spectrum_IO.st_DataArray = new ST_DATA[Spectrum_IO.nPrimarySpectra];
+                // A spectrum read rebuilds the array with the two slots that background and
+                // reference spectra are read into; those reads keep the spectrum.
+                if (spectrumType == Spectrum_IO.SpectrumType.spectrum)
+                {
+                    Spectrum_IO.nPrimarySpectra = 1;
+                    Spectrum_IO.st_DataArray = new ST_DATA[Spectrum_IO.nPrimarySpectra + 2];
+                    for (int i = 0; i < Spectrum_IO.nPrimarySpectra + 2; i++)
+                        Spectrum_IO.st_DataArray[i] = new ST_DATA();
+                }
+                else if (spectrumType == Spectrum_IO.SpectrumType.background)
+                    acqSpec = Spectrum_IO.BackgroundSpectrumIndex;
+                else if (spectrumType == Spectrum_IO.SpectrumType.reference)
+                    acqSpec = Spectrum_IO.ReferenceSpectrumIndex;
                 Spectrum_IO.st_DataArray[acqSpec] = new ST_DATA();
 
                 using (StreamReader sr = new StreamReader(fileName))

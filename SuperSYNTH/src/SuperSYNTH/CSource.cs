@@ -211,7 +211,13 @@ namespace SuperSYNTH
                 m_fSourceThickness = 1.0f;
                 m_szWarningString += "Source-W- Invalid source Thickness... set to 1" + CRLF;
             }
-
+            // A shell's inner radius is its radius less its thickness, so the thickness must stay
+            // below the radius that Set_Diameter gave.
+            if (m_szSourceType.ToUpper() == "SHELL" && m_fSourceThickness >= m_fSourceRadius)
+            {
+                m_fSourceThickness = m_fSourceRadius / 2.0f;
+                m_szWarningString += "Source-W- Invalid shell Thickness... set to half the radius" + CRLF;
+            }
         }
 
         public void Set_mass(float Value)
@@ -290,8 +296,7 @@ namespace SuperSYNTH
                     oCards.Append("c" + CRLF);
                     oCards.Append("sdef rad=d1  pos= " + m_fSourceOffset.ToString() + "  0  " + m_fSourceDistance.ToString() + "  erg=d5" + CRLF);
                     // Inner radius is outer radius minus thickness. Example: radius 5 and
-                    // thickness 1 sample between 4 and 5. A thickness at or above the radius gives
-                    // a zero or negative inner bound.
+                    // thickness 1 sample between 4 and 5. Set_Thickness keeps it above zero.
                     oCards.Append("si1  " + (m_fSourceRadius - m_fSourceThickness).ToString() + "   " + m_fSourceRadius.ToString() + "  $ Shell radius " + CRLF);
                     break;
 

@@ -318,6 +318,8 @@ namespace SuperSYNTH
 
             if (openFileDialog.FileName.Length > 0)
             {
+                // The file keeps decimal points whatever the user's culture, as Save writes it.
+                using (new InvariantCultureScope())
                 using (StreamReader file = new StreamReader(openFileDialog.FileName))
                 {
                     while (!file.EndOfStream)
@@ -403,6 +405,8 @@ namespace SuperSYNTH
 
             if (saveFileDialog.FileName.Length > 0)
             {
+                // Numbers are written with a decimal point, as Open splits the fields on commas.
+                using (new InvariantCultureScope())
                 using (StreamWriter file = new StreamWriter(saveFileDialog.FileName))
                 {
                     file.WriteLine("Description: " + Description);
@@ -416,8 +420,6 @@ namespace SuperSYNTH
                     file.WriteLine("hole_diameter_cm: " + HoleDiameter.ToString("0.00"));
                     file.WriteLine("hole_offset_cm: " + HoleOffset.ToString("0.00"));
                     file.WriteLine("bullet_type: " + BulletType);
-                    // Written with the current culture, while Open splits on commas; with a comma
-                    // decimal separator the fraction becomes a separate field and is dropped.
                     file.WriteLine("bullet_radius: " + BulletRadius.ToString());
                     file.WriteLine("End_Cap_Material: " + EndCapMaterial.ToString());
                     file.WriteLine("End_Cap_Thickness_cm: " + EndCapThickness.ToString("0.00"));
@@ -447,6 +449,7 @@ namespace SuperSYNTH
 
             if (openFileDialog.FileName.Length > 0)
             {
+                using (new InvariantCultureScope())
                 using (StreamReader file = new StreamReader(openFileDialog.FileName))
                 {
                     // Only the first line of a material file is read; it must use the same name,
@@ -500,6 +503,7 @@ namespace SuperSYNTH
 
             if (saveFileDialog.FileName.Length > 0)
             {
+                using (new InvariantCultureScope())
                 using (StreamWriter file = new StreamWriter(saveFileDialog.FileName))
                 {
                     if (btn_EndCap.Checked)

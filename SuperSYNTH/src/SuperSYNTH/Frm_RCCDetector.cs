@@ -182,6 +182,8 @@ namespace SuperSYNTH
 
 			if (OpenFileDialog1.FileName.Length > 0)
 			{
+				// The file keeps decimal points whatever the user's culture, as Save writes it.
+				using (new InvariantCultureScope())
 				using (StreamReader sr = new StreamReader(OpenFileDialog1.FileName))
 				{
 					while (!sr.EndOfStream)
@@ -203,8 +205,6 @@ namespace SuperSYNTH
 								break;
 
 							case "diameter_cm":
-								// float.Parse uses the current culture. A file saved under a
-								// culture with a different decimal separator will not read back.
 								SensorDiameter = float.Parse(Fields[1]);
 								break;
 
@@ -324,6 +324,8 @@ namespace SuperSYNTH
 			saveFileDialog1.ShowDialog();
 			if (saveFileDialog1.FileName.Length > 0)
 			{
+				// Numbers are written with a decimal point, as Open splits the fields on commas.
+				using (new InvariantCultureScope())
 				using (streamWriter = new StreamWriter(saveFileDialog1.FileName))
 				{
 					streamWriter.WriteLine("Description: " + Description);
@@ -362,6 +364,7 @@ namespace SuperSYNTH
 
 			if (OpenFileDialog1.FileName.Length > 0)
 			{
+				using (new InvariantCultureScope())
 				using (StreamReader sr = new StreamReader(OpenFileDialog1.FileName))
 				{
 					// Only the first line of a material file is read. Field 0 is its key, which is
@@ -432,6 +435,7 @@ namespace SuperSYNTH
 
 			if (saveFileDialog1.FileName.Length > 0)
 			{
+				using (new InvariantCultureScope())
 				using (streamWriter = new StreamWriter(saveFileDialog1.FileName))
 				{
 					if (btn_Sensor.Checked)
@@ -938,6 +942,7 @@ namespace SuperSYNTH
 				GEB_0 = geb0Value;
 				GEB_1 = geb1Value;
 				GEB_2 = geb2Value;
+				lastSensorMaterial = SensorMaterial;
 			}
 		}
 

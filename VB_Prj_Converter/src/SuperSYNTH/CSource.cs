@@ -185,6 +185,13 @@ namespace SuperSYNTH
         m_fSourceThickness = 1f;
         m_szWarningString = m_szWarningString + "Source-W- Invalid source Thickness... set to 1" + CRLF;
         }
+      // A shell's inner radius is its radius less its thickness, so the thickness must stay below
+      // the radius that Set_Diameter gave.
+      if(m_szSourceType.ToUpper() == "SHELL" && m_fSourceThickness >= m_fSourceRadius)
+        {
+        m_fSourceThickness = m_fSourceRadius / 2f;
+        m_szWarningString = m_szWarningString + "Source-W- Invalid shell Thickness... set to half the radius" + CRLF;
+        }
       }
 
     public void Set_mass(float Value)

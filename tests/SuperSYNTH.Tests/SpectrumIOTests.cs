@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using MCAIOx;
 using Xunit;
 
@@ -88,6 +89,16 @@ namespace SuperSYNTH.Tests
             Assert.Equal(2, Spectrum_IO.nPrimarySpectra);
             AssertSameSpectrum(st, Spectrum_IO.st_DataArray[0]);
             AssertSameSpectrum(st2, Spectrum_IO.st_DataArray[1]);
+
+            // A one-spectrum file as earlier writes made it: the block count rounded down and no
+            // fill after the counts.
+            Spectrum_IO.nPrimarySpectra = 1;
+            Assert.Equal("", Spectrum_IO.WriteSpectrum(file, ref st));
+            byte[] bytes = File.ReadAllBytes(file);
+            bytes[0] = 16;
+            File.WriteAllBytes(file, bytes.Take(bytes.Length - 24 * 4).ToArray());
+            Assert.Equal("", Spectrum_IO.ReadSpectrum(file, Spectrum_IO.SpectrumType.spectrum));
+            AssertSameSpectrum(st, Spectrum_IO.st_DataArray[0]);
         }
 
         // N42 is XML: its numbers have decimal points under a decimal-comma culture too, both

@@ -299,11 +299,11 @@ namespace MCAIOx
                         Spectrum_IO.st_DataArray[iLoop].stAcqStartTime = C_Time.DateTimeToC_Time(tmpDateTime);
                         char ChTemp = Convert.ToChar(hd.characterTag);
                         Spectrum_IO.st_DataArray[iLoop].szSampleType = Convert.ToString(ChTemp);
-                        // This reads nChannels floats and skips the rest of the record, so the
-                        // next record starts at its boundary.
+                        // This reads nChannels floats and skips the rest of the record, if any, so
+                        // the next record starts at its boundary.
                         for (int k = 0; k < Spectrum_IO.st_DataArray[iLoop].nChannels; k++)
                             Spectrum_IO.st_DataArray[iLoop].specData[k] = br.ReadSingle();
-                        br.ReadBytes((n - Spectrum_IO.st_DataArray[iLoop].nChannels) * 4);
+                        br.ReadBytes(Math.Max(n - Spectrum_IO.st_DataArray[iLoop].nChannels, 0) * 4);
                     }
                 }
             }

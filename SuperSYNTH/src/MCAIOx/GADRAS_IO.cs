@@ -357,10 +357,11 @@ namespace MCAIOx
                         st_DataArray[k].szSampleType = Convert.ToString(tempChar);
 
                         // Counts are read right after the header as 4-byte floats; the rest of the
-                        // record's blocks is skipped, so the stream sits at the next record.
+                        // record's blocks is skipped, so the stream sits at the next record. A file
+                        // whose counts run past its blocks, as earlier writes made, has none to skip.
                         for (int ichan = 0; ichan < st_DataArray[k].nChannels; ichan++)
                             st_DataArray[k].specData[ichan] = pcfFile.ReadSingle();
-                        pcfFile.ReadBytes((sp - st_DataArray[k].nChannels) * 4);
+                        pcfFile.ReadBytes(Math.Max(sp - st_DataArray[k].nChannels, 0) * 4);
                     }
                 }
                 return true;

@@ -1,9 +1,7 @@
 using System;
 using System.Diagnostics;
-using System.Globalization;
 using System.IO;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using MCAIOx;
 using SegreChart;
@@ -125,9 +123,9 @@ namespace SuperSYNTH
         public static string Get_MCNP_InputDeck()
         {
             string CRLF = Environment.NewLine;
-            // MCNP reads numbers with a decimal point, whatever the user's locale.
-            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            // MCNP reads numbers with a decimal point, whatever the user's locale; the user's
+            // culture comes back when the deck is built, or when building it throws.
+            using InvariantCultureScope invariant = new InvariantCultureScope();
             // The detector that the settings describe, whether or not its dialog was opened.
             switch (SensorType)
             {
@@ -172,7 +170,6 @@ namespace SuperSYNTH
             sb.Append(DetectorTallyCards);
             sb.Append(CSource.SourceTallyCards);
             sb.Append("nps " + TestHistories.ToString() + CRLF);
-            Thread.CurrentThread.CurrentCulture = culture;
             return sb.ToString();
         }
 
